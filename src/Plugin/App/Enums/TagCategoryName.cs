@@ -1,0 +1,10 @@
+namespace Plugin.App.Enums
+{
+    public enum TagCategoryName
+    {
+        Unknown,
+        Visible,
+        Manual,
+        FromLocalConfig
+    }
+}

@@ -1,0 +1,13 @@
+namespace Plugin.App.Interfaces
+{
+    public interface IValidateService
+    {
+        bool ToppenCheckin(string scannedCode);
+
+        bool QuickCheckin(string scannedCode);
+
+        bool Phone(string phoneNumber);
+
+        bool Card(string cardNumber);
+    }
+}
