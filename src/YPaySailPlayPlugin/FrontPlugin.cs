@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Awesome.Worker.Extensions.Autofac;
 using Autofac;
 using Clients.Payload.Client;
 using Clients.Payload.Interfaces;
@@ -64,8 +63,8 @@ public class FrontPlugin : IFrontPlugin
 
     private static void RegisterSingletonServices(ContainerBuilder builder)
     {
-        builder.RegisterType<ToppenCheckinService>().As<IToppenCheckinService>().SingleInstance();
-        builder.RegisterType<QuickCheckinService>().As<IQuickCheckinService>().SingleInstance();
+        builder.RegisterType<ToppenCheckinService>().As<IToppenCheckinService>().SingleInstance().AutoActivate();
+        builder.RegisterType<QuickCheckinService>().As<IQuickCheckinService>().SingleInstance().AutoActivate();
         builder.RegisterType<OrderSplitService>().As<IOrderSplitService>().SingleInstance();
         builder.RegisterType<GuestScreenContextService>().As<IGuestScreenContextService>().SingleInstance();
         builder.RegisterType<SailPlayEndpointStateService>().As<ISailPlayEndpointStateService>().SingleInstance();

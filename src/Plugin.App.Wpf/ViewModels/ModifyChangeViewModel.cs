@@ -20,6 +20,7 @@ using Resto.Front.Api.Data.Assortment;
 using Serilog;
 using Splat;
 using Plugin.Sdk.Wpf.ViewModels;
+using ILogger = Serilog.ILogger;
 
 namespace Plugin.App.Wpf.ViewModels
 {

@@ -8,7 +8,7 @@ namespace Plugin.App.Services.SailPlay
 	public interface IToppenCheckinService
 	{
 		void Dispose();
-		bool OnBarcodeScanned((string barcode, IOrder order, IOperationService operationService, IViewManager viewManager) tuple);
+		bool OnBarcodeScanned((string ScanValue, IOrder Order, IOperationService OperationService, IViewManager ViewManager) tuple);
 		bool TryHandleAndNavigate(string scanValue, IOrder order, IViewManager viewManager, IOperationService operationService = null, IScreen screen = null);
 	}
 }

@@ -3,7 +3,7 @@ using Clients.SailPlay.Params;
 
 namespace Plugin.App.Services.SailPlay
 {
-    public class OrderAttributes
+    public partial class OrderAttributes
     {
         public string PromoCode { get; set; }
 

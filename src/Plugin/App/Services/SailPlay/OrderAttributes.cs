@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 
 namespace Plugin.App.Services.SailPlay
 {
-    public class OrderAttributes
+    public partial class OrderAttributes
     {
         [JsonProperty("payment_method")]
         public string PaymentMethod { get; set; }

@@ -5,8 +5,6 @@ using System.Reactive.Concurrency;
 
 using Autofac;
 
-using Awesome.Worker;
-
 using Clients.SailPlay;
 using Clients.SailPlay.Enums;
 using Clients.SailPlay.Models;
@@ -235,7 +233,7 @@ namespace Plugin.App.Services.SailPlay
             {
                 var result = _promocodeService.CheckPromocode(promocode, phone);
 
-                if (result == PromocodeStatus.Success)
+                if (result == PromocodeStatus.Ok)
                 {
                     try
                     {

@@ -1,0 +1,8 @@
+namespace Plugin.App.Models;
+
+/// <summary>
+/// Правило обработки заказов (хранится в конфигурации)
+/// </summary>
+public class OrderHandlingRule
+{
+}

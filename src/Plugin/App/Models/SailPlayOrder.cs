@@ -1,0 +1,8 @@
+namespace Plugin.App.Models;
+
+/// <summary>
+/// Заказ SailPlay, собранный из заказов iiko
+/// </summary>
+public class SailPlayOrder
+{
+}

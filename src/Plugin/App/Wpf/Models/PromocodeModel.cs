@@ -1,0 +1,8 @@
+namespace Plugin.App.Wpf.Models;
+
+/// <summary>
+/// Промокод в окне редактирования промокодов
+/// </summary>
+public class PromocodeModel
+{
+}

@@ -1,0 +1,17 @@
+// Стенд: клиент SailPlay (сервер недоступен) — корзина номенклатуры.
+using System.Collections.Generic;
+using Clients.SailPlay.Models;
+using Clients.SailPlay.ResponceContent;
+using RestSharp;
+
+namespace Clients.SailPlay.Interfaces;
+
+/// <summary>Номенклатура в корзине SailPlay.</summary>
+public interface IBasketClient
+{
+    RestResponse<BaseResponceContent> AddCategories(List<BasketCategory> categories);
+
+    RestResponse<BaseResponceContent> AddProducts(List<BasketProduct> products);
+
+    RestResponse<BaseResponceContent> AddBrand(string name);
+}

@@ -1,0 +1,12 @@
+// Стенд: клиент SailPlay (сервер недоступен) — категория корзины.
+namespace Clients.SailPlay.Models;
+
+/// <summary>Категория номенклатуры для корзины SailPlay.</summary>
+public class BasketCategory
+{
+    public string Sku { get; set; }
+
+    public string Name { get; set; }
+
+    public string ParentSku { get; set; }
+}

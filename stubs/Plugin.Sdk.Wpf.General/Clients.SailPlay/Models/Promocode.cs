@@ -1,0 +1,12 @@
+// Стенд: клиент SailPlay (сервер недоступен) — промокод.
+using Clients.SailPlay.ResponceContent;
+
+namespace Clients.SailPlay.Models;
+
+/// <summary>Промокод; найден — Status Success, иначе Error.</summary>
+public class Promocode : BaseResponceContent
+{
+    public string Code { get; set; }
+
+    public bool IsAvailable { get; set; }
+}

@@ -1,0 +1,14 @@
+// Стенд: клиент SailPlay (сервер недоступен) — общая часть ответов.
+using Clients.SailPlay.Enums;
+
+namespace Clients.SailPlay.ResponceContent;
+
+/// <summary>Статус, код и текст ответа SailPlay.</summary>
+public class BaseResponceContent
+{
+    public ResponceStatus Status { get; set; }
+
+    public int? StatusCode { get; set; }
+
+    public string Message { get; set; }
+}

@@ -1,0 +1,9 @@
+// Стенд: клиент Toppen (сервер недоступен) — его не вызывает ни один код.
+using Clients.Toppen.Interfaces;
+
+namespace Clients.Toppen.Clients;
+
+/// <summary>Клиент Toppen (не вызывается).</summary>
+public class ToppenClient : IToppenClient
+{
+}

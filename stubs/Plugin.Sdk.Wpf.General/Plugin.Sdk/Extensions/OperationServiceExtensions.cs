@@ -1,0 +1,35 @@
+// Стенд: библиотека производителя Plugin.Sdk (не раздаётся) — расширения службы операций терминала.
+using System;
+using System.Collections.Generic;
+using Resto.Front.Api;
+using Resto.Front.Api.Data.Assortment;
+using Resto.Front.Api.Data.Orders;
+using Resto.Front.Api.Exceptions;
+
+namespace Plugin.Sdk.Extensions;
+
+/// <summary>Расширения службы операций терминала: заказы и модификаторы продуктов.</summary>
+public static class OperationServiceExtensions
+{
+    /// <summary>Заказ по Id; null, если его нет.</summary>
+    public static IOrder TryGetOrderById(this IOperationService operations, Guid orderId)
+    {
+        try
+        {
+            return operations.GetOrderById(orderId);
+        }
+        catch (EntityNotFoundException)
+        {
+            return null;
+        }
+    }
+
+    public static IReadOnlyList<ISimpleModifier> GetSimpleModifiers(this IOperationService operations, IProduct product) =>
+        product?.SimpleModifiers ?? Array.Empty<ISimpleModifier>();
+
+    public static IReadOnlyList<IGroupModifier> GetGroupModifiers(this IOperationService operations, IProduct product) =>
+        product.GetGroupModifiers();
+
+    public static IReadOnlyList<IGroupModifier> GetGroupModifiers(this IProduct product) =>
+        product?.GroupModifiers ?? Array.Empty<IGroupModifier>();
+}

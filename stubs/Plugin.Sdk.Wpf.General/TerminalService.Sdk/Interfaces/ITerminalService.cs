@@ -1,0 +1,23 @@
+// Стенд: TerminalService.Sdk (сервис терминалов недоступен).
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using TerminalService.Sdk.Enums;
+using TerminalService.Sdk.Models.Terminals;
+
+namespace TerminalService.Sdk.Interfaces;
+
+/// <summary>Связь терминала с сервисом терминалов: задачи, конфигурации, атрибуты.</summary>
+public interface ITerminalService
+{
+    void SubscribeTaskCreated<T>(string taskType, Action<TerminalTask<T>> handler);
+
+    Task TaskCompleteAsync(Guid taskId, TerminalTaskStatus status, object result);
+
+    void SubscribeUpdateConfiguration<T>(Action<T> handler);
+
+    /// <summary>Передаёт сохранённую конфигурацию подписчикам её типа.</summary>
+    void UpdateConfiguration<T>(T configuration);
+
+    Task UpdateAttributesAsync(List<KeyValuePair<string, string>> attributes);
+}

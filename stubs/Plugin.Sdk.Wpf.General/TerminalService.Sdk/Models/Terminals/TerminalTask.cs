@@ -1,0 +1,14 @@
+// Стенд: TerminalService.Sdk (сервис терминалов недоступен) — задача терминала.
+using System;
+
+namespace TerminalService.Sdk.Models.Terminals;
+
+/// <summary>Задача, поставленная терминалу.</summary>
+public class TerminalTask<T>
+{
+    public Guid Id { get; set; }
+
+    public string Type { get; set; }
+
+    public T Payload { get; set; }
+}

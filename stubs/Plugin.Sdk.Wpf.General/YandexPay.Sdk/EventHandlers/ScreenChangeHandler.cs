@@ -1,0 +1,12 @@
+// Стенд: библиотека производителя YandexPay.Sdk (не раздаётся) — обработчик смены экрана терминала (плагин его исключает).
+using Plugin.Sdk.Interfaces;
+
+namespace YandexPay.Sdk.EventHandlers;
+
+/// <summary>Обработчик смены экрана терминала; EntryPoint плагина его не регистрирует.</summary>
+public sealed class ScreenChangeHandler : IEventsHandler
+{
+    public void Dispose()
+    {
+    }
+}

@@ -1,0 +1,16 @@
+// Стенд: библиотека производителя YandexPay.Sdk (не раздаётся) — поток событий Яндекс Пэй.
+using System;
+using System.Reactive.Subjects;
+using YandexPay.Sdk.Models.Events;
+
+namespace YandexPay.Sdk.Events;
+
+/// <summary>События Яндекс Пэй. Публикуют их платёжные процессы (здесь — только тесты).</summary>
+public static class RxYandexPayEvents
+{
+    private static readonly Subject<YandexQuickPayFailedPaymentEvent> FailedPayments = new();
+
+    public static IObservable<YandexQuickPayFailedPaymentEvent> QuickPayFailedPaymentEvents => FailedPayments;
+
+    public static void PublishQuickPayFailedPayment(YandexQuickPayFailedPaymentEvent e) => FailedPayments.OnNext(e);
+}

@@ -1,0 +1,12 @@
+// Стенд: библиотека производителя YandexPay.Sdk (не раздаётся) — окна настройки Яндекс Пэй.
+using YandexPay.Sdk.Models;
+
+namespace YandexPay.Sdk.Interfaces;
+
+/// <summary>Окна настройки Яндекс Пэй; null — кассир отменил ввод.</summary>
+public interface IYPayViewService
+{
+    YPayConfiguration ShowConfigurationView(YPayConfiguration current);
+
+    YPayConfiguration ShowScannerConfiguration();
+}

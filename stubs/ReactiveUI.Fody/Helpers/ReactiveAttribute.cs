@@ -1,0 +1,10 @@
+// Стенд: пакет ReactiveUI.Fody (в реестре не раздаётся) — атрибут, по которому ткач ../Weaver делает свойство уведомляющим.
+using System;
+
+namespace ReactiveUI.Fody.Helpers;
+
+/// <summary> Автосвойство ReactiveObject, сеттер которого ткач заменяет вызовом RaiseAndSetIfChanged. </summary>
+[AttributeUsage(AttributeTargets.Property)]
+public sealed class ReactiveAttribute : Attribute
+{
+}

@@ -1,0 +1,13 @@
+// Стенд: iikoFront Resto.Front.Api V8.
+using System;
+
+namespace Resto.Front.Api.Attributes;
+
+/// <summary>Номер модуля лицензии, без которого iikoFront не запускает плагин.</summary>
+[AttributeUsage(AttributeTargets.Class)]
+public sealed class PluginLicenseModuleIdAttribute : Attribute
+{
+    public PluginLicenseModuleIdAttribute(int moduleId) => ModuleId = moduleId;
+
+    public int ModuleId { get; }
+}

@@ -1,0 +1,12 @@
+// Стенд: iikoFront Resto.Front.Api V8.
+using System;
+
+namespace Resto.Front.Api.Data.Assortment;
+
+/// <summary>Шаблон составного блюда (например, пиццы из половинок).</summary>
+public interface ICompoundItemTemplate
+{
+    Guid Id { get; }
+    string Name { get; }
+    IProductScale Scale { get; }
+}

@@ -1,0 +1,21 @@
+// Стенд: iikoFront Resto.Front.Api V8.
+using System;
+using System.Collections.Generic;
+
+namespace Resto.Front.Api.Data.Assortment;
+
+/// <summary>Продукт (блюдо, товар, модификатор) номенклатуры.</summary>
+public interface IProduct
+{
+    Guid Id { get; }
+
+    /// <summary>Артикул.</summary>
+    string Number { get; }
+    string Name { get; }
+    decimal Price { get; }
+    IProductGroup Parent { get; }
+    IProductScale Scale { get; }
+    ICompoundItemTemplate Template { get; }
+    IReadOnlyList<IGroupModifier> GroupModifiers { get; }
+    IReadOnlyList<ISimpleModifier> SimpleModifiers { get; }
+}

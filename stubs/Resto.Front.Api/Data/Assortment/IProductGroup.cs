@@ -1,0 +1,12 @@
+// Стенд: iikoFront Resto.Front.Api V8.
+using System;
+
+namespace Resto.Front.Api.Data.Assortment;
+
+/// <summary>Группа номенклатуры.</summary>
+public interface IProductGroup
+{
+    Guid Id { get; }
+    string Name { get; }
+    IProductGroup Parent { get; }
+}

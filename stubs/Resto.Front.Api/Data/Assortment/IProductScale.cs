@@ -1,0 +1,14 @@
+// Стенд: iikoFront Resto.Front.Api V8.
+using System;
+using System.Collections.Generic;
+
+namespace Resto.Front.Api.Data.Assortment;
+
+/// <summary>Шкала размеров блюда.</summary>
+public interface IProductScale
+{
+    Guid Id { get; }
+    string Name { get; }
+    IReadOnlyList<IProductSize> Sizes { get; }
+    IProductSize DefaultSize { get; }
+}

@@ -1,0 +1,11 @@
+// Стенд: iikoFront Resto.Front.Api V8.
+using System;
+
+namespace Resto.Front.Api.Data.Assortment;
+
+/// <summary>Размер блюда в шкале размеров.</summary>
+public interface IProductSize
+{
+    Guid Id { get; }
+    string Name { get; }
+}

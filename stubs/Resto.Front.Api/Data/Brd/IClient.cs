@@ -1,0 +1,13 @@
+// Стенд: iikoFront Resto.Front.Api V8.
+using System.Collections.Generic;
+using Resto.Front.Api.Editors.Stubs;
+
+namespace Resto.Front.Api.Data.Brd;
+
+/// <summary>Клиент (гость) в базе терминала.</summary>
+public interface IClient : IClientStub
+{
+    string Name { get; }
+    IReadOnlyList<IPhone> Phones { get; }
+    string CardNumber { get; }
+}

@@ -1,0 +1,11 @@
+// Стенд: iikoFront Resto.Front.Api V8.
+using System;
+
+namespace Resto.Front.Api.Data.Orders;
+
+/// <summary>Тип скидки.</summary>
+public interface IDiscountType
+{
+    Guid Id { get; }
+    string Name { get; }
+}

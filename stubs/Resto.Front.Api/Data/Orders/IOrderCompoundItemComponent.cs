@@ -1,0 +1,13 @@
+// Стенд: iikoFront Resto.Front.Api V8.
+using System.Collections.Generic;
+using Resto.Front.Api.Data.Assortment;
+using Resto.Front.Api.Editors.Stubs;
+
+namespace Resto.Front.Api.Data.Orders;
+
+/// <summary>Компонент (половинка) составной позиции.</summary>
+public interface IOrderCompoundItemComponent : IOrderItemStub
+{
+    IProduct Product { get; }
+    IReadOnlyList<IOrderModifierItem> Modifiers { get; }
+}

@@ -1,0 +1,11 @@
+// Стенд: iikoFront Resto.Front.Api V8.
+using System.Collections.Generic;
+using Resto.Front.Api.Editors.Stubs;
+
+namespace Resto.Front.Api.Data.Orders;
+
+/// <summary>Готовящаяся позиция заказа (блюдо или составное блюдо) с модификаторами.</summary>
+public interface IOrderCookingItem : IOrderItem, IOrderCookingItemStub
+{
+    IReadOnlyList<IOrderModifierItem> Modifiers { get; }
+}

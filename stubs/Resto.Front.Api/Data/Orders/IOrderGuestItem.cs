@@ -1,0 +1,10 @@
+// Стенд: iikoFront Resto.Front.Api V8.
+using Resto.Front.Api.Editors.Stubs;
+
+namespace Resto.Front.Api.Data.Orders;
+
+/// <summary>Гость заказа.</summary>
+public interface IOrderGuestItem : IOrderGuestItemStub
+{
+    string Name { get; }
+}

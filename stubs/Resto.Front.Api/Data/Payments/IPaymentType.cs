@@ -1,0 +1,12 @@
+// Стенд: iikoFront Resto.Front.Api V8.
+using System;
+
+namespace Resto.Front.Api.Data.Payments;
+
+/// <summary>Тип оплаты.</summary>
+public interface IPaymentType
+{
+    Guid Id { get; }
+    string Name { get; }
+    PaymentTypeKind Kind { get; }
+}

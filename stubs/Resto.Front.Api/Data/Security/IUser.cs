@@ -1,0 +1,11 @@
+// Стенд: iikoFront Resto.Front.Api V8.
+using System;
+
+namespace Resto.Front.Api.Data.Security;
+
+/// <summary>Пользователь терминала.</summary>
+public interface IUser
+{
+    Guid Id { get; }
+    string Name { get; }
+}

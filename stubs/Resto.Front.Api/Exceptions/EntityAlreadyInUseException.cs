@@ -1,0 +1,12 @@
+// Стенд: iikoFront Resto.Front.Api V8.
+using System;
+
+namespace Resto.Front.Api.Exceptions;
+
+/// <summary>Сущность уже используется.</summary>
+public class EntityAlreadyInUseException : Exception
+{
+    public EntityAlreadyInUseException(string message) : base(message)
+    {
+    }
+}

@@ -1,0 +1,12 @@
+// Стенд: iikoFront Resto.Front.Api V8.
+using Resto.Front.Api.Data.Security;
+
+namespace Resto.Front.Api.InMemory;
+
+/// <summary>Полномочия пользователя; без пользователя — того, кто сейчас вошёл в терминал.</summary>
+internal sealed class Credentials : ICredentials
+{
+    public Credentials(User user) => User = user;
+
+    public User User { get; }
+}

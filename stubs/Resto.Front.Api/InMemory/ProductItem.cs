@@ -1,0 +1,8 @@
+// Стенд: iikoFront Resto.Front.Api V8.
+using Resto.Front.Api.Data.Orders;
+
+namespace Resto.Front.Api.InMemory;
+
+internal sealed class ProductItem : CookingItem, IOrderProductItem
+{
+}
