@@ -12,7 +12,6 @@ using Plugin.App.Interfaces;
 using Plugin.App.Models;
 using Plugin.App.Models.Configs;
 using Plugin.Sdk.Attributes;
-using Plugin.Sdk.Exceptions;
 using Plugin.Sdk.Extensions;
 using Plugin.Sdk.Interfaces;
 using Plugin.Sdk.Models.CacheOptions;

@@ -4,7 +4,7 @@ using System.IO;
 using System.Text;
 using Resto.Front.Api;
 
-Console.OutputEncoding = Encoding.UTF8;
+Console.OutputEncoding = new UTF8Encoding(false);
 var configFolder = Path.Combine(Path.GetTempPath(), "YPaySailPlayPlugin.FrontHost");
 Directory.CreateDirectory(configFolder);
 

@@ -84,7 +84,7 @@ namespace Plugin.App.Wpf.ViewModels
             }
 
             BackNavigateCommand = ReactiveCommand.Create(
-                    execute: () => HostScreen.Router.NavigateBack.Execute())
+                    execute: () => { HostScreen.Router.NavigateBack.Execute().Subscribe(); })
                 .DisposeWith(_disposable);
 
             AddModifyToOrderCommand = ReactiveCommand.Create(

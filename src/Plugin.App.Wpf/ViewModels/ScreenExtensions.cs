@@ -18,13 +18,13 @@ public static class ScreenExtensions
     }
 
     /// <summary>
-    /// Возвращает на предыдущий экран; с первого экрана — очищает стек, и окно закрывается
+    /// Возвращает на предыдущий экран; с первого экрана убирает его из стека, и окно закрывается
     /// </summary>
     public static void Back(this IScreen screen)
     {
         if (screen.Router.NavigationStack.Count > 1)
             screen.Router.NavigateBack.Execute().Subscribe();
-        else
-            screen.Router.NavigationStack.Clear();
+        else if (screen.Router.NavigationStack.Count == 1)
+            screen.Router.NavigationStack.RemoveAt(0);
     }
 }

@@ -77,7 +77,8 @@ public abstract class EntryPointWpfV8<TPlugin, TConstants> : IDisposable
     public virtual ContainerBuilder PreBuild(ContainerBuilder builder, Assembly assembly)
     {
         foreach (var type in LoadableTypes(assembly).Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition
-                     && !typeof(Delegate).IsAssignableFrom(t) && !t.IsDefined(typeof(CompilerGeneratedAttribute), false)))
+                     && !typeof(Delegate).IsAssignableFrom(t) && !t.IsDefined(typeof(CompilerGeneratedAttribute), false)
+                     && t.GetConstructors().Length > 0))
         {
             var registration = builder.RegisterType(type).AsSelf().AsImplementedInterfaces().SingleInstance();
             for (var baseType = type.BaseType; baseType != null; baseType = baseType.BaseType)
@@ -106,6 +107,7 @@ public abstract class EntryPointWpfV8<TPlugin, TConstants> : IDisposable
             try
             {
                 t.GetInterfaces();
+                typeof(IDisposable).IsAssignableFrom(t);
                 foreach (var constructor in t.GetConstructors()) constructor.GetParameters();
                 return true;
             }

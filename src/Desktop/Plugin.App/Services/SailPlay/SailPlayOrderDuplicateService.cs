@@ -14,7 +14,6 @@ using Resto.Front.Api.Data.Security;
 using Resto.Front.Api.Editors;
 using Resto.Front.Api.Editors.Stubs;
 using Resto.Front.Api.Exceptions;
-using Resto.Front.Api.Extensions;
 using Resto.Front.Api.UI;
 using RestSharp;
 using Serilog;

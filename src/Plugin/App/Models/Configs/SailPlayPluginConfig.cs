@@ -53,4 +53,7 @@ public class SailPlayPluginConfig
     /// (первая группа, если есть). Пусто — значение не меняется.
     /// </summary>
     public string ScanRule { get; set; }
+
+    /// <summary>Настройки отправки номенклатуры в SailPlay</summary>
+    public ProductSendSettings ProductSendSettings { get; set; }
 }

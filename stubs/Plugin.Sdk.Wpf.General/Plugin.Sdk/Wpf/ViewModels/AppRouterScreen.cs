@@ -1,4 +1,6 @@
 // Стенд: библиотека производителя Plugin.Sdk (не раздаётся) — окно плагина с навигацией ReactiveUI.
+using System.Collections.Specialized;
+using System.Threading;
 using System.Windows;
 using ReactiveUI;
 
@@ -7,7 +9,7 @@ namespace Plugin.Sdk.Wpf.ViewModels;
 /// <summary>
 /// Экран плагина: маршрутизатор ReactiveUI и модальное окно с RoutedViewHost.
 /// Окно создаётся лениво, поле хранит его как object: сам класс загружается и без WPF.
-/// Когда стек навигации пустеет, окно закрывается.
+/// Окно закрывается Close() или когда из стека навигации удалена последняя модель.
 /// </summary>
 public class AppRouterScreen : ReactiveObject, IScreen
 {
@@ -15,9 +17,9 @@ public class AppRouterScreen : ReactiveObject, IScreen
 
     public AppRouterScreen()
     {
-        Router.NavigationStack.CollectionChanged += (_, _) =>
+        Router.NavigationStack.CollectionChanged += (_, e) =>
         {
-            if (Router.NavigationStack.Count == 0) Close();
+            if (e.Action == NotifyCollectionChangedAction.Remove && Router.NavigationStack.Count == 0) Close();
         };
     }
 
@@ -29,8 +31,17 @@ public class AppRouterScreen : ReactiveObject, IScreen
     /// <summary>Окно экрана (создаётся при первом обращении).</summary>
     public Window View => (Window)(_view ??= CreateView());
 
-    /// <summary>Показывает окно модально.</summary>
-    public bool? ShowDialog() => View.ShowDialog();
+    /// <summary>Показывает окно модально (вне STA-потока — в своём STA-потоке) и ждёт закрытия.</summary>
+    public bool? ShowDialog()
+    {
+        if (Thread.CurrentThread.GetApartmentState() == ApartmentState.STA) return View.ShowDialog();
+        bool? result = null;
+        var thread = new Thread(() => result = View.ShowDialog());
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        thread.Join();
+        return result;
+    }
 
     /// <summary>Закрывает окно, если оно открыто.</summary>
     public void Close()

@@ -1,0 +1,12 @@
+using System;
+using YandexPay.Sdk.Interfaces;
+
+namespace Plugin.App.Helpers;
+
+/// <summary>
+/// Преобразование строки быстрого чекина для Яндекс Пэй
+/// </summary>
+public class QuickCheckinTransformer : IStringTransformer
+{
+    public string Transform(string value) => throw new NotSupportedException();
+}

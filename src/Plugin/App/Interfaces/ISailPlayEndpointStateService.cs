@@ -1,0 +1,8 @@
+namespace Plugin.App.Interfaces;
+
+/// <summary>
+/// Состояние точки подключения SailPlay
+/// </summary>
+public interface ISailPlayEndpointStateService
+{
+}

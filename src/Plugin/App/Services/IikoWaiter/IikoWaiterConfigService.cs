@@ -1,0 +1,8 @@
+namespace Plugin.App.Services.IikoWaiter;
+
+/// <summary>
+/// Настройки iikoWaiter
+/// </summary>
+public class IikoWaiterConfigService
+{
+}

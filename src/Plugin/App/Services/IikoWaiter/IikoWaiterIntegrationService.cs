@@ -1,0 +1,8 @@
+namespace Plugin.App.Services.IikoWaiter;
+
+/// <summary>
+/// Интеграция с iikoWaiter
+/// </summary>
+public class IikoWaiterIntegrationService
+{
+}

@@ -1,0 +1,10 @@
+using Plugin.App.Interfaces;
+
+namespace Plugin.App.Services.SailPlay;
+
+/// <summary>
+/// Состояние точки подключения SailPlay
+/// </summary>
+public class SailPlayEndpointStateService : ISailPlayEndpointStateService
+{
+}
