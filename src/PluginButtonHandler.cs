@@ -212,8 +212,6 @@ public sealed class PluginButtonHandler : IEventsHandler
 
                 _testPublicKeyCounter++;
                 var currentPublicKey = $"debug.external.public{_testPublicKeyCounter}";
-                _testPublicKeys.Add(currentPublicKey);
-
                 var publicPayload = $"public-{_testPublicKeyCounter}-{DateTime.UtcNow:O}";
                 _externalDataService.SetOrderExternalData(
                     currentPublicKey,
@@ -238,6 +236,7 @@ public sealed class PluginButtonHandler : IEventsHandler
                     "Тест ExternalData",
                     $"Нажатие #{_testPublicKeyCounter}\nOrder [{foundOrder.Number}:{foundOrder.Id}]\nУстановлен: {currentPublicKey}\nУдалены: {string.Join(", ", _testPublicKeys)}",
                     "Ок");
+                _testPublicKeys.Add(currentPublicKey);
             }
         }
         catch (Exception e)

@@ -113,7 +113,7 @@ public sealed partial class FrontHost
     private static T Button<T>(List<T> buttons, string caption, Func<T, string> captionOf)
     {
         lock (buttons)
-            foreach (var button in buttons)
+            foreach (var button in Enumerable.Reverse(buttons))
                 if (captionOf(button) == caption)
                     return button;
         throw new InvalidOperationException($"Кнопки «{caption}» нет.");
