@@ -5,7 +5,6 @@ using System.Windows;
 
 namespace ReactiveUI.Wpf;
 
-/// <summary> Сообщает ReactiveUI, когда элемент WPF загружен (активен) и выгружен. </summary>
 internal sealed class ActivationForViewFetcher : IActivationForViewFetcher
 {
     public int GetAffinityForView(Type view) => typeof(FrameworkElement).IsAssignableFrom(view) ? 10 : 0;

@@ -8,7 +8,6 @@ using System.Windows;
 
 namespace ReactiveUI.Wpf;
 
-/// <summary> Превращает изменения свойства зависимостей в уведомления ReactiveUI. </summary>
 internal sealed class DependencyObjectObservableForProperty : ICreatesObservableForProperty
 {
     public int GetAffinityForObject(Type type, string propertyName, bool beforeChanged = false)

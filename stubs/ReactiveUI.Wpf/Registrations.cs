@@ -5,7 +5,6 @@ using Splat;
 
 namespace ReactiveUI.Wpf;
 
-/// <summary> Регистрации WPF: активация представлений, наблюдение за свойствами зависимостей, планировщик диспетчера. </summary>
 public class Registrations : IWantsToRegisterStuff
 {
     public void Register(Action<Func<object>, Type> registerFunction)

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 
 namespace ReactiveUI;
 
-/// <summary> Показывает представление для текущей модели представления маршрутизатора <see cref="Router"/>. </summary>
 public class RoutedViewHost : ContentControl
 {
     public static readonly DependencyProperty RouterProperty = DependencyProperty.Register(

@@ -45,10 +45,6 @@ public sealed partial class FrontHost
 
     public IEditSession CreateEditSession() => new EditSession(this);
 
-    /// <summary>
-    /// Применяет изменения сессии разом или никак. Изменение позиций и клиентов заказа, прочитанного до его
-    /// последнего изменения, даёт EntityModifiedException; позиции и клиенты закрытого или удалённого заказа не меняются.
-    /// </summary>
     public void SubmitChanges(IEditSession editSession, ICredentials credentials)
     {
         if (credentials == null)
@@ -125,7 +121,6 @@ public sealed partial class FrontHost
             return _externalOperations.ContainsKey((moduleId, serviceName, operationName));
     }
 
-    /// <summary>Вызов операции другого плагина (JSON на входе и выходе); EntityNotFoundException, если её нет.</summary>
     public string CallExternalOperation(int moduleId, string serviceName, string operationName, string input)
     {
         Func<string, string> operation;

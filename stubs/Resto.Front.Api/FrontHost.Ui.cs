@@ -23,13 +23,10 @@ public sealed partial class FrontHost
     private readonly Subject<EntityChangedEventArgs<IOrder>> _orderChanged = new();
     private readonly Subject<string> _screenChanged = new();
 
-    /// <summary>Ответы кассира на диалоги по очереди: bool — «да/нет», string — ввод (null — отмена), int — выбор.</summary>
     public Queue<object> Answers { get; } = new();
 
-    /// <summary>Показанные диалоги (заголовок, текст).</summary>
     public List<(string Title, string Message)> Popups { get; } = new();
 
-    /// <summary>Сообщения кассиру: Kind — "Notification", "Warning" или "Error".</summary>
     public List<(string Kind, string Text)> Messages { get; } = new();
 
     public HandledNotification<(string ScanValue, IOrder Order, IOperationService OperationService, IViewManager ViewManager)> OrderEditBarcodeScanned { get; } = new();
@@ -51,7 +48,6 @@ public sealed partial class FrontHost
 
     public void PressPluginsMenuButton(string caption) => Button(_pluginsMenuButtons, caption, b => b.Caption).Callback((this, this));
 
-    /// <summary>Сканирование на экране заказа; true — какой-то обработчик его принял.</summary>
     public bool ScanBarcode(IOrder order, string value) => OrderEditBarcodeScanned.Raise((value, order, this, this));
 
     public void RaiseScreenChanged(string screenName) => _screenChanged.OnNext(screenName);

@@ -17,10 +17,6 @@ using Resto.Front.Api.UI;
 
 namespace Resto.Front.Api;
 
-/// <summary>
-/// Терминал iikoFront в памяти: номенклатура, стоп-лист, типы оплат, клиенты, заказы, пользователи,
-/// кнопки, уведомления и диалоги. Тесты и пример заполняют его методами ниже и ведут плагин только через него.
-/// </summary>
 public sealed partial class FrontHost : IOperationService, INotificationService, IViewManager, IReceiptPrinter
 {
     private readonly object _sync = new();
@@ -34,7 +30,6 @@ public sealed partial class FrontHost : IOperationService, INotificationService,
     private readonly List<User> _users = new();
     private User _currentUser;
 
-    /// <summary>Терминал с папкой конфигураций; в него вошёл кассир «Кассир» без прав администратора.</summary>
     public FrontHost(string configFolder)
     {
         ConfigFolder = configFolder;
@@ -42,7 +37,6 @@ public sealed partial class FrontHost : IOperationService, INotificationService,
         Current = this;
     }
 
-    /// <summary>Терминал, который загружает плагин.</summary>
     public static FrontHost Current { get; private set; }
 
     public string ConfigFolder { get; }
@@ -51,13 +45,8 @@ public sealed partial class FrontHost : IOperationService, INotificationService,
     public IViewManager ViewManager => this;
     public IReceiptPrinter ReceiptPrinter => this;
 
-    /// <summary>Полномочия того, кто сейчас вошёл в терминал.</summary>
     public ICredentials Credentials { get; } = new Credentials(null);
 
-    /// <summary>
-    /// Загрузка плагина: терминал спрашивает у сервера лицензий модуль из [PluginLicenseModuleId].
-    /// Стенд лицензий отказывает, и плагин не создаётся; возвращается текст отказа.
-    /// </summary>
     public string LoadPlugin(Type pluginType)
     {
         var moduleId = pluginType.GetCustomAttribute<PluginLicenseModuleIdAttribute>()?.ModuleId
@@ -71,11 +60,9 @@ public sealed partial class FrontHost : IOperationService, INotificationService,
     public IProduct AddProduct(string number, string name, decimal price, IProductGroup parent = null) =>
         Add(_products, new Product { Number = number, Name = name, Price = price, Parent = parent });
 
-    /// <summary>Шкала размеров блюда; размер по умолчанию — первый.</summary>
     public IProductSize SetScale(IProduct product, params string[] sizes) =>
         (((Product)product).Scale = new ProductScale(product.Name, sizes)).DefaultSize;
 
-    /// <summary>Шаблон составного блюда (со шкалой, если даны размеры).</summary>
     public ICompoundItemTemplate SetTemplate(IProduct product, string name, params string[] sizes) =>
         ((Product)product).Template = new CompoundItemTemplate { Name = name, Scale = sizes.Length > 0 ? new ProductScale(name, sizes) : null };
 
@@ -106,7 +93,6 @@ public sealed partial class FrontHost : IOperationService, INotificationService,
             Phones = phone == null ? new List<IPhone>() : new List<IPhone> { new PhoneDto { Value = phone, IsMain = true } }
         });
 
-    /// <summary>Новый заказ с одним гостем.</summary>
     public IOrder CreateOrder(DateTime? openTime = null) => Open(new Order(), openTime);
 
     public IDeliveryOrder CreateDeliveryOrder(DateTime? openTime = null) => (IDeliveryOrder)Open(new DeliveryOrder(), openTime);
@@ -119,7 +105,6 @@ public sealed partial class FrontHost : IOperationService, INotificationService,
     public IOrder AddDiscount(IOrderStub order, string discountName, decimal sum) =>
         Update(order, o => o.Discounts.Add(new Discount { Name = discountName, DiscountSum = sum }));
 
-    /// <summary>Заказ пропадает из терминала совсем (не статус Deleted).</summary>
     public void RemoveOrder(IOrderStub order)
     {
         Order removed;
@@ -134,7 +119,6 @@ public sealed partial class FrontHost : IOperationService, INotificationService,
     public IUser AddUser(string name, string pin, bool isAdministrator) =>
         Add(_users, new User { Name = name, Pin = pin, IsAdmin = isAdministrator });
 
-    /// <summary>В терминал входит другой пользователь.</summary>
     public void LogIn(IUser user)
     {
         lock (_sync)

@@ -6,9 +6,6 @@ using System.Reactive.Disposables;
 
 namespace Resto.Front.Api;
 
-/// <summary>
-/// Уведомление, обработчики которого отвечают, обработали ли они его: терминал опрашивает их по очереди до первого «да».
-/// </summary>
 public sealed class HandledNotification<T>
 {
     private readonly List<Func<T, bool>> _handlers = new();

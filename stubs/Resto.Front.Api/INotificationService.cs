@@ -9,17 +9,13 @@ using Resto.Front.Api.UI;
 
 namespace Resto.Front.Api;
 
-/// <summary>Уведомления терминала.</summary>
 public interface INotificationService
 {
-    /// <summary>Сканирование штрихкода на экране редактирования заказа.</summary>
     HandledNotification<(string ScanValue, IOrder Order, IOperationService OperationService, IViewManager ViewManager)> OrderEditBarcodeScanned { get; }
     IObservable<(IPaymentScreenUpdatedContext Context, IViewManager ViewManager)> PaymentScreenUpdated { get; }
     IObservable<(IOrder Order, IPointOfSale PointOfSale, IOperationService OperationService, IViewManager ViewManager, INavigatingToPaymentScreenOperationContext Context)> NavigatingToPaymentScreen { get; }
 
-    /// <summary>Заказ создан или изменён; Entity — его новое состояние.</summary>
     IObservable<EntityChangedEventArgs<IOrder>> OrderChanged { get; }
 
-    /// <summary>Имя открытого экрана терминала, например "OrderPayScreen".</summary>
     IObservable<string> ScreenChanged { get; }
 }

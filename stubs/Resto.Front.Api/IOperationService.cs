@@ -12,28 +12,23 @@ using Resto.Front.Api.UI;
 
 namespace Resto.Front.Api;
 
-/// <summary>Операции терминала, доступные плагину.</summary>
 public interface IOperationService
 {
     IReadOnlyList<IOrder> GetOrders(bool includeDeleted = false);
 
-    /// <summary>Текущее состояние заказа; EntityNotFoundException, если его нет.</summary>
     IOrder GetOrderById(Guid id);
     IReadOnlyList<IProduct> GetProducts();
     IReadOnlyList<IProductGroup> GetProductGroups();
 
-    /// <summary>Продукт по Id; EntityNotFoundException, если его нет.</summary>
     IProduct GetProductById(Guid id);
     bool IsStopListProductSellingRestricted(IProduct product, IProductSize productSize);
     IReadOnlyList<IPaymentType> GetPaymentTypes();
     IReadOnlyList<IClient> GetClients();
     IClient TryGetClientById(Guid id);
 
-    /// <summary>Внешние данные заказа по ключу; null, если ключа нет.</summary>
     string TryGetOrderExternalDataByKey(IOrder order, string key);
     IEditSession CreateEditSession();
 
-    /// <summary>Применяет изменения сессии; EntityModifiedException, если заказ изменился после чтения.</summary>
     void SubmitChanges(IEditSession editSession, ICredentials credentials);
     IOrderProductItem AddOrderProductItem(Guid id, decimal amount, IProduct product, IOrderStub order, IOrderGuestItemStub guest, IProductSize productSize, ICredentials credentials);
     void ChangeOrderCookingItemAmount(decimal amount, IOrderCookingItemStub orderItem, IOrderStub order, ICredentials credentials);
@@ -44,11 +39,9 @@ public interface IOperationService
     void AddErrorMessage(string message);
     IUser GetCurrentUser();
 
-    /// <summary>Полномочия пользователя с этим пин-кодом; null, если такого нет.</summary>
     ICredentials AuthenticateByPin(string pin);
     bool IsAdministrator(ICredentials credentials);
 
-    /// <summary>Операция для других плагинов: JSON на входе, JSON на выходе.</summary>
     IDisposable RegisterExternalOperation(int moduleId, string serviceName, string operationName, Func<string, string> operation);
     bool IsExternalOperationRegistered(int moduleId, string serviceName, string operationName);
     string CallExternalOperation(int moduleId, string serviceName, string operationName, string input);

@@ -3,6 +3,8 @@ using System.IO;
 using Autofac;
 using Clients.Payload.Client;
 using Clients.SailPlay.Services;
+using Plugin.App.Interfaces;
+using Plugin.App.Services.SailPlay;
 using Plugin.Sdk.Wpf;
 using Resto.Front.Api;
 using Xunit;
@@ -41,6 +43,24 @@ public sealed class Terminal : IDisposable
     }
 
     public T Resolve<T>() => PluginContext.Container.Resolve<T>();
+
+    /// <summary>
+    /// Окна под Mono не открываются: сканеры чекина пересоздаются в области с записывающим IViewService,
+    /// а созданные плагином отписываются от сканера.
+    /// </summary>
+    public ILifetimeScope WithViews(IViewService views)
+    {
+        ((IDisposable)Resolve<IQuickCheckinService>()).Dispose();
+        ((IDisposable)Resolve<IToppenCheckinService>()).Dispose();
+        var scope = PluginContext.Container.BeginLifetimeScope(b =>
+        {
+            b.RegisterInstance(views).As<IViewService>();
+            b.RegisterType<QuickCheckinService>().As<IQuickCheckinService>().SingleInstance();
+            b.RegisterType<ToppenCheckinService>().As<IToppenCheckinService>().SingleInstance();
+        });
+        scope.Resolve<IToppenCheckinService>();
+        return scope;
+    }
 
     public void Dispose()
     {

@@ -8,10 +8,6 @@ using RestSharp;
 
 namespace Clients.SailPlay;
 
-/// <summary>
-/// Основа клиентов SailPlay: данные берутся из <see cref="SailPlayServer.Current"/>
-/// и проходят через JSON, как по сети (вызывающий получает копию).
-/// </summary>
 public abstract class SailPlayClientBase
 {
     protected static SailPlayServer Server => SailPlayServer.Current;

@@ -21,10 +21,6 @@ using TerminalService.Sdk.Services;
 
 namespace Plugin.Sdk;
 
-/// <summary>
-/// Класс плагина для iikoFront (API V8): собирает контейнер из служб терминала, служб SDK,
-/// классов сборки плагина и регистраций TPlugin, затем создаёт обработчики с [Precreation].
-/// </summary>
 public abstract class EntryPointWpfV8<TPlugin, TConstants> : IDisposable
     where TPlugin : IFrontPlugin, new()
     where TConstants : IGeneralConstantsService
@@ -70,10 +66,6 @@ public abstract class EntryPointWpfV8<TPlugin, TConstants> : IDisposable
 
     protected abstract LoggerConfiguration GetLoggerConfiguration();
 
-    /// <summary>
-    /// Регистрирует классы сборки плагина (сам класс, его интерфейсы, для наследников
-    /// RemoteConfigurationService&lt;T&gt; — и базовый класс), по одному экземпляру.
-    /// </summary>
     public virtual ContainerBuilder PreBuild(ContainerBuilder builder, Assembly assembly)
     {
         foreach (var type in LoadableTypes(assembly).Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition
@@ -90,7 +82,6 @@ public abstract class EntryPointWpfV8<TPlugin, TConstants> : IDisposable
         return builder;
     }
 
-    /// <summary>Типы сборки, которые загружаются (под Mono классы WPF не загружаются — их пропускаем).</summary>
     private static IEnumerable<Type> LoadableTypes(Assembly assembly)
     {
         Type[] types;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 namespace Plugin.Sdk;
 
-/// <summary>Обработчики событий запущенного плагина; освобождаются при его остановке.</summary>
 public static class Subscription
 {
     private static readonly List<IDisposable> Handlers = new();
@@ -18,7 +17,6 @@ public static class Subscription
         }
     }
 
-    /// <summary>Освобождает все обработчики (при остановке плагина).</summary>
     internal static void DisposeAll()
     {
         IDisposable[] handlers;

@@ -3,7 +3,6 @@ using System;
 
 namespace ReactiveUI.Fody.Helpers;
 
-/// <summary> Автосвойство ReactiveObject, сеттер которого ткач заменяет вызовом RaiseAndSetIfChanged. </summary>
 [AttributeUsage(AttributeTargets.Property)]
 public sealed class ReactiveAttribute : Attribute
 {

@@ -6,7 +6,6 @@ using Mono.Cecil;
 using Mono.Cecil.Cil;
 using Mono.Cecil.Rocks;
 
-/// <summary> Переписывает сеттеры автосвойств с [Reactive] у наследников IReactiveObject. </summary>
 public class ModuleWeaver : BaseModuleWeaver
 {
     private const string AttributeName = "ReactiveUI.Fody.Helpers.ReactiveAttribute";

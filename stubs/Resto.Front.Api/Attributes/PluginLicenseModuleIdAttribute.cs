@@ -3,7 +3,6 @@ using System;
 
 namespace Resto.Front.Api.Attributes;
 
-/// <summary>Номер модуля лицензии, без которого iikoFront не запускает плагин.</summary>
 [AttributeUsage(AttributeTargets.Class)]
 public sealed class PluginLicenseModuleIdAttribute : Attribute
 {

@@ -7,15 +7,11 @@ using Resto.Front.Api.Editors.Stubs;
 
 namespace Resto.Front.Api.Editors;
 
-/// <summary>
-/// Сессия редактирования: копит изменения, которые IOperationService.SubmitChanges применяет разом.
-/// </summary>
 public interface IEditSession
 {
     INewOrderProductItemStub AddOrderProductItem(decimal amount, IProduct product, IOrderStub order, IOrderGuestItemStub guest, IProductSize productSize = null);
     INewOrderProductItemStub AddOrderProductItem(Guid id, decimal amount, IProduct product, IOrderStub order, IOrderGuestItemStub guest, IProductSize productSize);
 
-    /// <summary>Модификатор к блюду, составной позиции или её компоненту (parent).</summary>
     void AddOrderModifierItem(int amount, IProduct product, IProductGroup group, IOrderStub order, IOrderItemStub parent);
     void AddOrderModifierItem(Guid id, int amount, IProduct product, IProductGroup group, IOrderStub order, IOrderItemStub parent);
     INewOrderCompoundItemStub AddOrderCompoundItem(IProduct product, IOrderStub order, IOrderGuestItemStub guest, IProductSize productSize);
@@ -27,7 +23,6 @@ public interface IEditSession
     void AddClientToOrder(IClientStub client, IOrderStub order);
     void RemoveClientFromOrder(IClientStub client, IOrderStub order);
 
-    /// <summary>Внешние данные заказа по ключу (без проверки ревизии заказа).</summary>
     void AddOrderExternalData(string key, string value, bool isPublic, IOrderStub order);
     void DeleteOrderExternalData(string key, IOrderStub order);
 }

@@ -3,7 +3,6 @@ using System;
 
 namespace Resto.Front.Api.Exceptions;
 
-/// <summary>Сущность уже используется.</summary>
 public class EntityAlreadyInUseException : Exception
 {
     public EntityAlreadyInUseException(string message) : base(message)

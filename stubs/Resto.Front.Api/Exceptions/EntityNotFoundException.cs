@@ -3,7 +3,6 @@ using System;
 
 namespace Resto.Front.Api.Exceptions;
 
-/// <summary>Сущность (заказ, продукт, позиция) не найдена.</summary>
 public class EntityNotFoundException : Exception
 {
     public EntityNotFoundException(string message) : base(message)

@@ -3,7 +3,6 @@ using Resto.Front.Api.Data.Security;
 
 namespace Resto.Front.Api.InMemory;
 
-/// <summary>Полномочия пользователя; без пользователя — того, кто сейчас вошёл в терминал.</summary>
 internal sealed class Credentials : ICredentials
 {
     public Credentials(User user) => User = user;

@@ -10,7 +10,6 @@ using Resto.Front.Api.Exceptions;
 
 namespace Resto.Front.Api.InMemory;
 
-/// <summary>Сессия редактирования: изменения копятся и применяются в FrontHost.SubmitChanges.</summary>
 internal sealed class EditSession : IEditSession
 {
     private readonly FrontHost _host;

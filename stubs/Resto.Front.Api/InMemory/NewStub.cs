@@ -4,7 +4,6 @@ using Resto.Front.Api.Editors.Stubs;
 
 namespace Resto.Front.Api.InMemory;
 
-/// <summary>Ссылка на то, что сессия редактирования создаст при применении.</summary>
 internal sealed class NewStub : INewOrderProductItemStub, INewOrderCompoundItemStub, INewOrderCompoundItemComponentStub, IClientStub
 {
     public NewStub(Guid id) => Id = id;

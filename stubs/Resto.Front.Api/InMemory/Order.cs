@@ -8,7 +8,6 @@ using Resto.Front.Api.Exceptions;
 
 namespace Resto.Front.Api.InMemory;
 
-/// <summary>Снимок заказа. Терминал не меняет сохранённый снимок: изменение — это копия с ревизией на единицу больше.</summary>
 internal class Order : IOrder
 {
     public Guid Id { get; } = Guid.NewGuid();
@@ -46,7 +45,6 @@ internal class Order : IOrder
     public CookingItem Item(Guid id) =>
         Items.FirstOrDefault(i => i.Id == id) ?? throw new EntityNotFoundException($"В заказе №{Number} нет позиции {id}.");
 
-    /// <summary>Позиция или компонент составной позиции.</summary>
     public OrderEntry Entry(Guid id) =>
         Items.SelectMany(i => new OrderEntry[] { i, (i as CompoundItem)?.Primary, (i as CompoundItem)?.Secondary })
             .FirstOrDefault(e => e?.Id == id) ?? throw new EntityNotFoundException($"В заказе №{Number} нет позиции {id}.");

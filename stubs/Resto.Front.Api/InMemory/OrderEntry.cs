@@ -6,7 +6,6 @@ using Resto.Front.Api.Data.Assortment;
 
 namespace Resto.Front.Api.InMemory;
 
-/// <summary>Позиция заказа или компонент составной позиции: то, к чему добавляются модификаторы.</summary>
 internal abstract class OrderEntry
 {
     public Guid Id { get; set; }

@@ -1,7 +1,6 @@
 // Стенд: библиотека производителя YandexPay.Sdk (не раздаётся) — версия API Яндекс Пэй.
 namespace YandexPay.Sdk.Enums;
 
-/// <summary>Версия API Яндекс Пэй.</summary>
 public enum YPayApiVersion
 {
     V1 = 1,

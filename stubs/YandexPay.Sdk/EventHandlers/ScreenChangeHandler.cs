@@ -3,7 +3,6 @@ using Plugin.Sdk.Interfaces;
 
 namespace YandexPay.Sdk.EventHandlers;
 
-/// <summary>Обработчик смены экрана терминала; EntryPoint плагина его не регистрирует.</summary>
 public sealed class ScreenChangeHandler : IEventsHandler
 {
     public void Dispose()

@@ -5,7 +5,6 @@ using YandexPay.Sdk.Models.Events;
 
 namespace YandexPay.Sdk.Events;
 
-/// <summary>События Яндекс Пэй. Публикуют их платёжные процессы (здесь — только тесты).</summary>
 public static class RxYandexPayEvents
 {
     private static readonly Subject<YandexQuickPayFailedPaymentEvent> FailedPayments = new();

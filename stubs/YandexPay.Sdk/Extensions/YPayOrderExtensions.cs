@@ -6,10 +6,8 @@ using YandexPay.Sdk.Services;
 
 namespace YandexPay.Sdk.Extensions;
 
-/// <summary>Расширения заказа для Яндекс Пэй.</summary>
 public static class YPayOrderExtensions
 {
-    /// <summary>Запоминает во внешних данных заказа клиента, которому принадлежит токен оплаты.</summary>
     public static void SetTokenClientId(this IOrder order, string clientId, IExternalDataService externalDataService) =>
         externalDataService.SetOrderExternalData(YPayService.TokenClientIdKey, clientId, order,
             new ExternalDataCacheOptions { IsPublic = true });

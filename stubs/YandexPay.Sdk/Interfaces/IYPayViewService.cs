@@ -3,7 +3,6 @@ using YandexPay.Sdk.Models;
 
 namespace YandexPay.Sdk.Interfaces;
 
-/// <summary>Окна настройки Яндекс Пэй; null — кассир отменил ввод.</summary>
 public interface IYPayViewService
 {
     YPayConfiguration ShowConfigurationView(YPayConfiguration current);

@@ -1,7 +1,6 @@
 // Стенд: библиотека производителя YandexPay.Sdk (не раздаётся) — настройки кассы Яндекс Пэй.
 namespace YandexPay.Sdk.Models;
 
-/// <summary>Настройки кассы Яндекс Пэй.</summary>
 public class CashRegisterConfiguration
 {
     public string Server { get; set; }

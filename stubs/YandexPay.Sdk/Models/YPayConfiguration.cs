@@ -3,7 +3,6 @@ using YandexPay.Sdk.Enums;
 
 namespace YandexPay.Sdk.Models;
 
-/// <summary>Настройки Яндекс Пэй (быстрая оплата и сканер оплаты без кассира).</summary>
 public class YPayConfiguration
 {
     public string Server { get; set; }

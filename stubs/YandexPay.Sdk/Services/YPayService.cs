@@ -9,13 +9,10 @@ using YandexPay.Sdk.Interfaces;
 
 namespace YandexPay.Sdk.Services;
 
-/// <summary>Хранит токен оплаты гостя во внешних данных заказа (сама оплата здесь не проводится).</summary>
 public sealed class YPayService : IYPayService
 {
-    /// <summary>Ключ токена гостя во внешних данных заказа.</summary>
     public const string TokenKey = "ypay.token";
 
-    /// <summary>Ключ клиента, которому принадлежит токен.</summary>
     public const string TokenClientIdKey = "ypay.token.client_id";
 
     private readonly IExternalDataService _externalDataService;

@@ -5,7 +5,6 @@ using YandexPay.Sdk.Models;
 
 namespace YandexPay.Sdk.Services;
 
-/// <summary>Спрашивает настройки Яндекс Пэй через диалоги ввода терминала.</summary>
 public sealed class YPayViewService : IYPayViewService
 {
     private readonly IViewManager _viewManager;

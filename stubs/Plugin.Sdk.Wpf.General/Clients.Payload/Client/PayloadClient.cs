@@ -7,7 +7,6 @@ using Newtonsoft.Json.Linq;
 
 namespace Clients.Payload.Client;
 
-/// <summary>Пэйлоады из <see cref="Store"/> (копия JSON-объекта под ключом).</summary>
 public class PayloadClient : IPayloadClient
 {
     public static ConcurrentDictionary<string, JObject> Store { get; } = new();

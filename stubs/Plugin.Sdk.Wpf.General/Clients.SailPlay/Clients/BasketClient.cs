@@ -7,7 +7,6 @@ using RestSharp;
 
 namespace Clients.SailPlay.Clients;
 
-/// <summary>Номенклатура в корзине SailPlay.</summary>
 public class BasketClient : SailPlayClientBase, IBasketClient
 {
     public RestResponse<BaseResponceContent> AddCategories(List<BasketCategory> categories)

@@ -7,7 +7,6 @@ using RestSharp;
 
 namespace Clients.SailPlay.Clients;
 
-/// <summary>Промокоды SailPlay.</summary>
 public class PromocodeClient : SailPlayClientBase, IPromocodeClient
 {
     public RestResponse<Promocode> GetPromocode(string code)

@@ -11,7 +11,6 @@ using RestSharp;
 
 namespace Clients.SailPlay.Clients;
 
-/// <summary>Покупки SailPlay и расчёт корзины.</summary>
 public class PurchaseClient : SailPlayClientBase, IPurchaseClient
 {
     public RestResponse<PurchaseResponceContent> GetPurchase(string orderNum)
@@ -24,11 +23,6 @@ public class PurchaseClient : SailPlayClientBase, IPurchaseClient
         }
     }
 
-    /// <summary>
-    /// Сумма корзины — цена × количество позиций; списать можно не больше баллов гостя и доли
-    /// MaxPointsPercent суммы; начисление — PointsPercent от суммы за вычетом списанного (аноним не копит);
-    /// акции с MinCartTotal не выше суммы применены, остальные — возможные.
-    /// </summary>
     public RestResponse<CalcData> Calc(Dictionary<CalcParam, object> parameters)
     {
         lock (Server)

@@ -3,7 +3,6 @@ using Clients.SailPlay.Interfaces;
 
 namespace Clients.SailPlay.Clients;
 
-/// <summary>Отправка данных в SailPlay (не вызывается).</summary>
 public class SenderClient : ISenderClient
 {
 }

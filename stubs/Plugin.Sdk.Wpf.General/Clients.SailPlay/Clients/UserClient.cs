@@ -9,7 +9,6 @@ using RestSharp;
 
 namespace Clients.SailPlay.Clients;
 
-/// <summary>Гости SailPlay и акции партнёра.</summary>
 public class UserClient : SailPlayClientBase, IUserClient
 {
     private const string NotFound = "Гость не найден";

@@ -1,7 +1,6 @@
 // Стенд: клиент SailPlay (сервер недоступен) — пол гостя.
 namespace Clients.SailPlay.Enums;
 
-/// <summary>Пол гостя (как sex в SailPlay).</summary>
 public enum Gender
 {
     Male = 1,

@@ -6,7 +6,6 @@ using RestSharp;
 
 namespace Clients.SailPlay.Interfaces;
 
-/// <summary>Номенклатура в корзине SailPlay.</summary>
 public interface IBasketClient
 {
     RestResponse<BaseResponceContent> AddCategories(List<BasketCategory> categories);

@@ -4,9 +4,7 @@ using RestSharp;
 
 namespace Clients.SailPlay.Interfaces;
 
-/// <summary>Промокоды SailPlay.</summary>
 public interface IPromocodeClient
 {
-    /// <summary>Промокод (Status Error — не найден; IsAvailable — можно применить).</summary>
     RestResponse<Promocode> GetPromocode(string code);
 }

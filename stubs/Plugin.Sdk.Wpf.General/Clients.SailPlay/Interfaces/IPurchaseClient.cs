@@ -7,11 +7,9 @@ using RestSharp;
 
 namespace Clients.SailPlay.Interfaces;
 
-/// <summary>Покупки SailPlay и расчёт корзины.</summary>
 public interface IPurchaseClient
 {
     RestResponse<PurchaseResponceContent> GetPurchase(string orderNum);
 
-    /// <summary>Расчёт корзины по параметрам (см. <see cref="CalcParam"/>).</summary>
     RestResponse<CalcData> Calc(Dictionary<CalcParam, object> parameters);
 }

@@ -1,7 +1,6 @@
 // Стенд: клиент SailPlay (сервер недоступен) — категория корзины.
 namespace Clients.SailPlay.Models;
 
-/// <summary>Категория номенклатуры для корзины SailPlay.</summary>
 public class BasketCategory
 {
     public string Sku { get; set; }

@@ -1,7 +1,6 @@
 // Стенд: клиент SailPlay (сервер недоступен) — товар корзины.
 namespace Clients.SailPlay.Models;
 
-/// <summary>Товар номенклатуры для корзины SailPlay.</summary>
 public class BasketProduct
 {
     public string Sku { get; set; }

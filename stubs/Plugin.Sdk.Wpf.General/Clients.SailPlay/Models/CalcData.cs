@@ -4,7 +4,6 @@ using Clients.SailPlay.ResponceContent;
 
 namespace Clients.SailPlay.Models;
 
-/// <summary>Расчёт корзины: итоги, применённые и возможные акции.</summary>
 public class CalcData : BaseResponceContent
 {
     public CartData Cart { get; set; }

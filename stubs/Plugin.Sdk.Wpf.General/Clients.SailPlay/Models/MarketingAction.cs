@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 namespace Clients.SailPlay.Models;
 
-/// <summary>Маркетинговая акция: применяется к корзине от суммы MinCartTotal.</summary>
 public class MarketingAction
 {
     public string Name { get; set; }

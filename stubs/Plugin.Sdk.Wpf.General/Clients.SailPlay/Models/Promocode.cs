@@ -3,7 +3,6 @@ using Clients.SailPlay.ResponceContent;
 
 namespace Clients.SailPlay.Models;
 
-/// <summary>Промокод; найден — Status Success, иначе Error.</summary>
 public class Promocode : BaseResponceContent
 {
     public string Code { get; set; }

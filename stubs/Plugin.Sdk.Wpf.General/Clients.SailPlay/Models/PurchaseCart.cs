@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 namespace Clients.SailPlay.Models;
 
-/// <summary>Позиции корзины.</summary>
 public class PurchaseCart
 {
     public List<PurchaseCartPosition> Positions { get; set; } = new();

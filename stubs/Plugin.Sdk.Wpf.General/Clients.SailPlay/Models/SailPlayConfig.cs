@@ -1,7 +1,6 @@
 // Стенд: клиент SailPlay (сервер недоступен) — настройки учётной записи.
 namespace Clients.SailPlay.Models;
 
-/// <summary>Учётная запись SailPlay точки продаж.</summary>
 public class SailPlayConfig
 {
     public string Server { get; set; }

@@ -5,12 +5,10 @@ using Clients.SailPlay.ResponceContent;
 
 namespace Clients.SailPlay.Models;
 
-/// <summary>Гость SailPlay: данные, баллы, теги и подарочные товары.</summary>
 public class UserData : BaseResponceContent
 {
     public long Id { get; set; }
 
-    /// <summary>Номер карты гостя.</summary>
     public string OriginUserId { get; set; }
 
     public string Phone { get; set; }
@@ -21,7 +19,6 @@ public class UserData : BaseResponceContent
 
     public string LastName { get; set; }
 
-    /// <summary>Дата рождения "yyyy-MM-dd".</summary>
     public string BirthDate { get; set; }
 
     public Gender? Sex { get; set; }
@@ -30,6 +27,5 @@ public class UserData : BaseResponceContent
 
     public List<string> Tags { get; set; } = new();
 
-    /// <summary>SKU подарочных товаров гостя.</summary>
     public List<string> GiftSkus { get; set; } = new();
 }

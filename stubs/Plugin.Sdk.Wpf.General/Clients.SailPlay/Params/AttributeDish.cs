@@ -1,7 +1,6 @@
 // Стенд: клиент SailPlay (сервер недоступен) — тип только из сигнатур, без членов.
 namespace Clients.SailPlay.Params;
 
-/// <summary>Атрибут блюда SailPlay (не используется стендом).</summary>
 public class AttributeDish
 {
 }

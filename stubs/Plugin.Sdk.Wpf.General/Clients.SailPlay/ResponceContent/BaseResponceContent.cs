@@ -3,7 +3,6 @@ using Clients.SailPlay.Enums;
 
 namespace Clients.SailPlay.ResponceContent;
 
-/// <summary>Статус, код и текст ответа SailPlay.</summary>
 public class BaseResponceContent
 {
     public ResponceStatus Status { get; set; }

@@ -4,7 +4,6 @@ using Clients.SailPlay.Models;
 
 namespace Clients.SailPlay.ResponceContent;
 
-/// <summary>Маркетинговые акции партнёра.</summary>
 public class MarketingActionsResponceContent : BaseResponceContent
 {
     public List<MarketingAction> MarketingActionItems { get; set; } = new();

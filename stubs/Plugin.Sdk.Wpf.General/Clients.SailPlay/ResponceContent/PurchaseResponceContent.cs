@@ -3,7 +3,6 @@ using Clients.SailPlay.Models;
 
 namespace Clients.SailPlay.ResponceContent;
 
-/// <summary>Покупка SailPlay по номеру заказа.</summary>
 public class PurchaseResponceContent : BaseResponceContent
 {
     public PurchaseCartData Cart { get; set; }

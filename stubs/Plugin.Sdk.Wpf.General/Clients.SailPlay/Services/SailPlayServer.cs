@@ -7,38 +7,28 @@ using Clients.SailPlay.Params;
 
 namespace Clients.SailPlay.Services;
 
-/// <summary>
-/// SailPlay в памяти: гости, покупки, промокоды, акции, корзина номенклатуры и доли расчёта.
-/// Клиенты отвечают из <see cref="Current"/>.
-/// </summary>
 public class SailPlayServer
 {
     public static SailPlayServer Current { get; set; } = new();
 
     public List<UserData> Users { get; } = new();
 
-    /// <summary>Позиции покупок по номеру заказа.</summary>
     public Dictionary<string, List<PurchaseCartPosition>> Purchases { get; } = new();
 
     public List<Promocode> Promocodes { get; } = new();
 
     public List<MarketingAction> MarketingActions { get; } = new();
 
-    /// <summary>Полученные корзиной категории (каждая отправка добавляется).</summary>
     public List<BasketCategory> BasketCategories { get; } = new();
 
-    /// <summary>Полученные корзиной товары (каждая отправка добавляется).</summary>
     public List<BasketProduct> BasketProducts { get; } = new();
 
     public string Brand { get; set; }
 
-    /// <summary>Процент начисления баллов от оплаченной суммы.</summary>
     public decimal PointsPercent { get; set; } = 5;
 
-    /// <summary>Наибольшая доля корзины (в процентах), оплачиваемая баллами.</summary>
     public decimal MaxPointsPercent { get; set; } = 50;
 
-    /// <summary>Гость по идентификатору; null — не найден.</summary>
     public UserData FindUser(KeyValuePair<UserIdParam, object> userId)
     {
         var value = System.Convert.ToString(userId.Value, CultureInfo.InvariantCulture);

@@ -3,7 +3,6 @@ using Clients.Toppen.Interfaces;
 
 namespace Clients.Toppen.Clients;
 
-/// <summary>Клиент Toppen (не вызывается).</summary>
 public class ToppenClient : IToppenClient
 {
 }

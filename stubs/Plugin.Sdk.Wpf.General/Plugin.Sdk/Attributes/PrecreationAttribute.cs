@@ -3,7 +3,6 @@ using System;
 
 namespace Plugin.Sdk.Attributes;
 
-/// <summary>Обработчик событий создаётся сразу при запуске плагина.</summary>
 [AttributeUsage(AttributeTargets.Class)]
 public sealed class PrecreationAttribute : Attribute
 {

@@ -8,10 +8,8 @@ using Resto.Front.Api.Exceptions;
 
 namespace Plugin.Sdk.Extensions;
 
-/// <summary>Расширения службы операций терминала: заказы и модификаторы продуктов.</summary>
 public static class OperationServiceExtensions
 {
-    /// <summary>Заказ по Id; null, если его нет.</summary>
     public static IOrder TryGetOrderById(this IOperationService operations, Guid orderId)
     {
         try

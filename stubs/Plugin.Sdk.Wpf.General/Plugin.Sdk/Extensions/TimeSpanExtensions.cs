@@ -3,7 +3,6 @@ using System;
 
 namespace Plugin.Sdk.Extensions;
 
-/// <summary>Интервалы времени из чисел.</summary>
 public static class TimeSpanExtensions
 {
     public static TimeSpan Milliseconds(this int value) => TimeSpan.FromMilliseconds(value);

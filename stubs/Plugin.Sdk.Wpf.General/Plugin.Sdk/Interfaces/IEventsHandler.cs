@@ -3,7 +3,6 @@ using System;
 
 namespace Plugin.Sdk.Interfaces;
 
-/// <summary>Обработчик событий терминала; живёт, пока работает плагин.</summary>
 public interface IEventsHandler : IDisposable
 {
 }

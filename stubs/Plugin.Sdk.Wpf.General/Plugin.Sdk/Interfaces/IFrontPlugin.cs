@@ -4,7 +4,6 @@ using Autofac;
 
 namespace Plugin.Sdk.Interfaces;
 
-/// <summary>Плагин: регистрирует свои службы и останавливается вместе с терминалом.</summary>
 public interface IFrontPlugin
 {
     Dictionary<string, string> GetTags(IComponentContext context);

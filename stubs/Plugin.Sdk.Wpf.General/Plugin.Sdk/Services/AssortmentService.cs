@@ -6,7 +6,6 @@ using Resto.Front.Api.Data.Assortment;
 
 namespace Plugin.Sdk.Services;
 
-/// <summary>Продукты номенклатуры терминала по артикулу.</summary>
 public sealed class AssortmentService : IAssortmentService
 {
     private readonly IOperationService _operations;

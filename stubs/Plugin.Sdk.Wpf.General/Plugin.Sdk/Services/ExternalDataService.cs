@@ -10,7 +10,6 @@ using Serilog;
 
 namespace Plugin.Sdk.Services;
 
-/// <summary>Внешние данные заказа: пишутся сессией редактирования терминала, читаются из текущего состояния заказа.</summary>
 public class ExternalDataService : IExternalDataService
 {
     private readonly IOperationService _operations;

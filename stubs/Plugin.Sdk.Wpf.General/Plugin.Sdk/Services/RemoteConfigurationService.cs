@@ -10,10 +10,6 @@ using TerminalService.Sdk.Interfaces;
 
 namespace Plugin.Sdk.Services;
 
-/// <summary>
-/// Конфигурация плагина: JSON-файл ConfigFileName в папке конфигураций терминала.
-/// Save записывает файл, делает конфигурацию текущей, сообщает о ней в Changed и сервису терминалов.
-/// </summary>
 public abstract class RemoteConfigurationService<T> where T : class
 {
     private readonly ITerminalService _terminalService;
@@ -34,12 +30,10 @@ public abstract class RemoteConfigurationService<T> where T : class
 
     protected abstract string ConfigFileName { get; }
 
-    /// <summary>Сохранённые конфигурации.</summary>
     public IObservable<T> Changed => _changed;
 
     private string FilePath => Path.Combine(_terminalInfo.ConfigFolder, ConfigFileName);
 
-    /// <summary>Читает конфигурацию из файла; null, когда файла нет или он не читается.</summary>
     public virtual T Load()
     {
         if (!File.Exists(FilePath)) return null;
@@ -54,7 +48,6 @@ public abstract class RemoteConfigurationService<T> where T : class
         }
     }
 
-    /// <summary>Текущая конфигурация (читается один раз).</summary>
     public T Get()
     {
         lock (_lock)

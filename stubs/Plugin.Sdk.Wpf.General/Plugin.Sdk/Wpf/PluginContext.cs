@@ -3,7 +3,6 @@ using Autofac;
 
 namespace Plugin.Sdk.Wpf;
 
-/// <summary>Контейнер зависимостей запущенного плагина (для окон, которые создаёт WPF).</summary>
 public static class PluginContext
 {
     public static IContainer Container { get; set; }

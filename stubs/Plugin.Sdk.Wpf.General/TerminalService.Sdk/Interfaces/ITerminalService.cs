@@ -7,7 +7,6 @@ using TerminalService.Sdk.Models.Terminals;
 
 namespace TerminalService.Sdk.Interfaces;
 
-/// <summary>Связь терминала с сервисом терминалов: задачи, конфигурации, атрибуты.</summary>
 public interface ITerminalService
 {
     void SubscribeTaskCreated<T>(string taskType, Action<TerminalTask<T>> handler);
@@ -16,7 +15,6 @@ public interface ITerminalService
 
     void SubscribeUpdateConfiguration<T>(Action<T> handler);
 
-    /// <summary>Передаёт сохранённую конфигурацию подписчикам её типа.</summary>
     void UpdateConfiguration<T>(T configuration);
 
     Task UpdateAttributesAsync(List<KeyValuePair<string, string>> attributes);

@@ -9,19 +9,13 @@ using TerminalService.Sdk.Models.Terminals;
 
 namespace TerminalService.Sdk.Services;
 
-/// <summary>
-/// Сервис терминалов в памяти: <see cref="CreateTask{T}"/> ставит задачу подписчикам её типа,
-/// статусы задач и атрибуты терминала записываются.
-/// </summary>
 public class InMemoryTerminalService : ITerminalService
 {
     private readonly List<(string TaskType, Delegate Handler)> _taskHandlers = new();
     private readonly List<Delegate> _configurationHandlers = new();
 
-    /// <summary>Статусы задач по Id.</summary>
     public Dictionary<Guid, TerminalTaskStatus> TaskStatuses { get; } = new();
 
-    /// <summary>Последние значения атрибутов терминала.</summary>
     public Dictionary<string, string> Attributes { get; } = new();
 
     public void SubscribeTaskCreated<T>(string taskType, Action<TerminalTask<T>> handler)
@@ -30,7 +24,6 @@ public class InMemoryTerminalService : ITerminalService
             _taskHandlers.Add((taskType, handler));
     }
 
-    /// <summary>Ставит задачу: записывает её как Created и вызывает подписчиков этого типа.</summary>
     public TerminalTask<T> CreateTask<T>(string type, T payload)
     {
         var task = new TerminalTask<T> { Id = Guid.NewGuid(), Type = type, Payload = payload };

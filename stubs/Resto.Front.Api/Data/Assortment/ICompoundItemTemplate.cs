@@ -3,7 +3,6 @@ using System;
 
 namespace Resto.Front.Api.Data.Assortment;
 
-/// <summary>Шаблон составного блюда (например, пиццы из половинок).</summary>
 public interface ICompoundItemTemplate
 {
     Guid Id { get; }

@@ -4,12 +4,10 @@ using System.Collections.Generic;
 
 namespace Resto.Front.Api.Data.Assortment;
 
-/// <summary>Продукт (блюдо, товар, модификатор) номенклатуры.</summary>
 public interface IProduct
 {
     Guid Id { get; }
 
-    /// <summary>Артикул.</summary>
     string Number { get; }
     string Name { get; }
     decimal Price { get; }

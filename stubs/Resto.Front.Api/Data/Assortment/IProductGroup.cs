@@ -3,7 +3,6 @@ using System;
 
 namespace Resto.Front.Api.Data.Assortment;
 
-/// <summary>Группа номенклатуры.</summary>
 public interface IProductGroup
 {
     Guid Id { get; }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 namespace Resto.Front.Api.Data.Assortment;
 
-/// <summary>Шкала размеров блюда.</summary>
 public interface IProductScale
 {
     Guid Id { get; }

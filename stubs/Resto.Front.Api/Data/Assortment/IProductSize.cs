@@ -3,7 +3,6 @@ using System;
 
 namespace Resto.Front.Api.Data.Assortment;
 
-/// <summary>Размер блюда в шкале размеров.</summary>
 public interface IProductSize
 {
     Guid Id { get; }

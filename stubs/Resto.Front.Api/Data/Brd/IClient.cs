@@ -4,7 +4,6 @@ using Resto.Front.Api.Editors.Stubs;
 
 namespace Resto.Front.Api.Data.Brd;
 
-/// <summary>Клиент (гость) в базе терминала.</summary>
 public interface IClient : IClientStub
 {
     string Name { get; }

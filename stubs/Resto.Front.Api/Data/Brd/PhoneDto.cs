@@ -1,7 +1,6 @@
 // Стенд: iikoFront Resto.Front.Api V8.
 namespace Resto.Front.Api.Data.Brd;
 
-/// <summary>Телефон для создания клиента.</summary>
 public sealed class PhoneDto : IPhone
 {
     public string Value { get; set; }

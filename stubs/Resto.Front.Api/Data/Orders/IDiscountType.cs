@@ -3,7 +3,6 @@ using System;
 
 namespace Resto.Front.Api.Data.Orders;
 
-/// <summary>Тип скидки.</summary>
 public interface IDiscountType
 {
     Guid Id { get; }

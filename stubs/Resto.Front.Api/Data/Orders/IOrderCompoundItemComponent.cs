@@ -5,7 +5,6 @@ using Resto.Front.Api.Editors.Stubs;
 
 namespace Resto.Front.Api.Data.Orders;
 
-/// <summary>Компонент (половинка) составной позиции.</summary>
 public interface IOrderCompoundItemComponent : IOrderItemStub
 {
     IProduct Product { get; }

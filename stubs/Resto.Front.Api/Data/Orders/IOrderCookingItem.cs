@@ -4,7 +4,6 @@ using Resto.Front.Api.Editors.Stubs;
 
 namespace Resto.Front.Api.Data.Orders;
 
-/// <summary>Готовящаяся позиция заказа (блюдо или составное блюдо) с модификаторами.</summary>
 public interface IOrderCookingItem : IOrderItem, IOrderCookingItemStub
 {
     IReadOnlyList<IOrderModifierItem> Modifiers { get; }

@@ -3,7 +3,6 @@ using Resto.Front.Api.Editors.Stubs;
 
 namespace Resto.Front.Api.Data.Orders;
 
-/// <summary>Гость заказа.</summary>
 public interface IOrderGuestItem : IOrderGuestItemStub
 {
     string Name { get; }

@@ -4,13 +4,11 @@ using Resto.Front.Api.Data.Assortment;
 
 namespace Resto.Front.Api.Data.Orders;
 
-/// <summary>Модификатор позиции заказа.</summary>
 public interface IOrderModifierItem
 {
     Guid Id { get; }
     IProduct Product { get; }
     int Amount { get; }
 
-    /// <summary>Группа групповой модификации; null у одиночного модификатора.</summary>
     IProductGroup ProductGroup { get; }
 }

@@ -3,7 +3,6 @@ using System;
 
 namespace Resto.Front.Api.Data.Payments;
 
-/// <summary>Тип оплаты.</summary>
 public interface IPaymentType
 {
     Guid Id { get; }

@@ -1,7 +1,6 @@
 // Стенд: iikoFront Resto.Front.Api V8.
 namespace Resto.Front.Api.Data.Payments;
 
-/// <summary>Вид типа оплаты.</summary>
 public enum PaymentTypeKind
 {
     Cash,

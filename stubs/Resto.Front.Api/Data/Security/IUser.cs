@@ -3,7 +3,6 @@ using System;
 
 namespace Resto.Front.Api.Data.Security;
 
-/// <summary>Пользователь терминала.</summary>
 public interface IUser
 {
     Guid Id { get; }

@@ -3,7 +3,6 @@ using System;
 
 namespace Resto.Front.Api.Editors.Stubs;
 
-/// <summary>Ссылка на позицию заказа (или компонент составной позиции) в сессии редактирования.</summary>
 public interface IOrderItemStub
 {
     Guid Id { get; }

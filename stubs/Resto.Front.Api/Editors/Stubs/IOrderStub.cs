@@ -3,7 +3,6 @@ using System;
 
 namespace Resto.Front.Api.Editors.Stubs;
 
-/// <summary>Ссылка на заказ в сессии редактирования.</summary>
 public interface IOrderStub
 {
     Guid Id { get; }

@@ -5,7 +5,6 @@ using YandexPay.Sdk.Services;
 
 namespace YandexPay.Sdk.DependencyInjection.Autofac;
 
-/// <summary>Регистрирует службы Яндекс Пэй.</summary>
 public sealed class YandexPayModules : Module
 {
     protected override void Load(ContainerBuilder builder)

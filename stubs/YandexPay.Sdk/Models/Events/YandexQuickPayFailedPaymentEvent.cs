@@ -3,7 +3,6 @@ using System;
 
 namespace YandexPay.Sdk.Models.Events;
 
-/// <summary>Быстрая оплата заказа через Яндекс Пэй не прошла.</summary>
 public class YandexQuickPayFailedPaymentEvent
 {
     public Guid OrderId { get; set; }

@@ -9,13 +9,8 @@ using Serilog;
 
 namespace Plugin.Sdk.Extensions.Operations;
 
-/// <summary>
-/// Внешние операции для других плагинов. Запрос и ответ — JSON значений TIn/TOut.
-/// Обработчик получает (запрос, имя операции, номер модуля, Id вызова).
-/// </summary>
 public static class ExternalOperationExtensions
 {
-    /// <summary>Регистрирует операцию под номером лицензионного модуля плагина.</summary>
     public static IDisposable RegisterExternalOperation<TIn, TOut>(this IOperationService operations, string serviceName,
         string operationName, Func<(TIn, string, int, Guid), TOut> operationFunc, ILogger logger)
     {
@@ -37,7 +32,6 @@ public static class ExternalOperationExtensions
         return registration;
     }
 
-    /// <summary>Вызывает операцию; при ошибке пишет её в лог и возвращает default.</summary>
     public static TOut CallExternalOperation<TIn, TOut>(this IOperationService operations, int moduleId, string serviceName,
         string operationName, TIn request, ILogger logger)
     {

@@ -5,7 +5,6 @@ using System.Windows.Data;
 
 namespace Plugin.Sdk.Wpf.Controls;
 
-/// <summary>Поле ввода с подписью; Text связывается в обе стороны.</summary>
 public class TouchInputWithDescription : UserControl
 {
     public static readonly DependencyProperty TextProperty = DependencyProperty.Register(nameof(Text), typeof(string),
@@ -32,7 +31,6 @@ public class TouchInputWithDescription : UserControl
         set => SetValue(TextProperty, value);
     }
 
-    /// <summary>Подпись над полем.</summary>
     public string Description
     {
         get => (string)GetValue(DescriptionProperty);

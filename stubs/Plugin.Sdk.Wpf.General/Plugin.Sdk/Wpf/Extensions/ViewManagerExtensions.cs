@@ -6,13 +6,8 @@ using Resto.Front.Api.UI;
 
 namespace Plugin.Sdk.Wpf.Extensions;
 
-/// <summary>Расширения окон терминала.</summary>
 public static class ViewManagerExtensions
 {
-    /// <summary>
-    /// true, если текущий пользователь — администратор; иначе спрашивает пин-код
-    /// и проверяет права введшего его пользователя.
-    /// </summary>
     public static bool CheckAdminPermission(this IViewManager viewManager)
     {
         var operations = PluginContext.Container.Resolve<IOperationService>();

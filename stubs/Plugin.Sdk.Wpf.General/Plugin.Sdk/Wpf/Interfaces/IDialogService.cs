@@ -1,7 +1,6 @@
 // Стенд: библиотека производителя Plugin.Sdk (не раздаётся) — диалоги кассиру.
 namespace Plugin.Sdk.Wpf.Interfaces;
 
-/// <summary>Сообщения и вопросы кассиру.</summary>
 public interface IDialogService
 {
     void ShowNotification(string title, string message, string buttonText);

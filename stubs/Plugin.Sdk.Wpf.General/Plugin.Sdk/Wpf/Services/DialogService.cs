@@ -4,7 +4,6 @@ using Resto.Front.Api.UI;
 
 namespace Plugin.Sdk.Wpf.Services;
 
-/// <summary>Диалоги кассиру через всплывающие окна терминала.</summary>
 public sealed class DialogService : IDialogService
 {
     private readonly IViewManager _viewManager;

@@ -5,15 +5,10 @@ using Splat;
 
 namespace Plugin.Sdk.Wpf.Services;
 
-/// <summary>
-/// Тема окон плагина: Load() выбирает тёмную или светлую и регистрирует службу в Splat,
-/// SetTheme добавляет словарь темы в ресурсы окна.
-/// </summary>
 public abstract class ResourceService
 {
     protected abstract bool IsDarkTheme { get; }
 
-    /// <summary>Загруженная тема: "Dark" или "Light" (null до Load).</summary>
     public string ThemeName { get; private set; }
 
     public void Load()

@@ -6,11 +6,6 @@ using ReactiveUI;
 
 namespace Plugin.Sdk.Wpf.ViewModels;
 
-/// <summary>
-/// Экран плагина: маршрутизатор ReactiveUI и модальное окно с RoutedViewHost.
-/// Окно создаётся лениво, поле хранит его как object: сам класс загружается и без WPF.
-/// Окно закрывается Close() или когда из стека навигации удалена последняя модель.
-/// </summary>
 public class AppRouterScreen : ReactiveObject, IScreen
 {
     private object _view;
@@ -25,13 +20,10 @@ public class AppRouterScreen : ReactiveObject, IScreen
 
     public RoutingState Router { get; } = new();
 
-    /// <summary>Заголовок окна.</summary>
     public string Title { get; set; } = "SailPlay";
 
-    /// <summary>Окно экрана (создаётся при первом обращении).</summary>
     public Window View => (Window)(_view ??= CreateView());
 
-    /// <summary>Показывает окно модально (вне STA-потока — в своём STA-потоке) и ждёт закрытия.</summary>
     public bool? ShowDialog()
     {
         if (Thread.CurrentThread.GetApartmentState() == ApartmentState.STA) return View.ShowDialog();
@@ -43,7 +35,6 @@ public class AppRouterScreen : ReactiveObject, IScreen
         return result;
     }
 
-    /// <summary>Закрывает окно, если оно открыто.</summary>
     public void Close()
     {
         if (_view != null) CloseView();

@@ -3,7 +3,6 @@ using System;
 
 namespace TerminalService.Sdk.Models.Terminals;
 
-/// <summary>Задача, поставленная терминалу.</summary>
 public class TerminalTask<T>
 {
     public Guid Id { get; set; }
