@@ -18,7 +18,7 @@ namespace Plugin.Tests;
 
 public class QuickCheckinTests
 {
-    private const string Qr = "s_p:{\"guest_info\":{\"phone_number\":\"+7 999 111-22-33\",\"phone_number_normalize\":\"79991112233\",\"yandex_payment_token\":\"ya-tok\"},\"order\":\"SP1\",\"promocode\":\"PROMO\"}";
+    private const string Qr = "s_p:{\"guest_info\":{\"phone_number\":\"+7 999 111-22-33\",\"yandex_payment_token\":\"ya-tok\"},\"order\":\"SP1\",\"promocode\":\"PROMO\"}";
 
     private static Terminal Started(out Mock<IViewService> views, out Autofac.ILifetimeScope scope, string config = null)
     {
