@@ -60,9 +60,6 @@ public sealed partial class FrontHost : IOperationService, INotificationService,
     public IProduct AddProduct(string number, string name, decimal price, IProductGroup parent = null) =>
         Add(_products, new Product { Number = number, Name = name, Price = price, Parent = parent });
 
-    public IProductSize SetScale(IProduct product, params string[] sizes) =>
-        (((Product)product).Scale = new ProductScale(product.Name, sizes)).DefaultSize;
-
     public ICompoundItemTemplate SetTemplate(IProduct product, string name, params string[] sizes) =>
         ((Product)product).Template = new CompoundItemTemplate { Name = name, Scale = sizes.Length > 0 ? new ProductScale(name, sizes) : null };
 
@@ -73,9 +70,6 @@ public sealed partial class FrontHost : IOperationService, INotificationService,
             ProductGroup = group, MinimumAmount = minimum, MaximumAmount = maximum,
             Items = items.Select(i => new Modifier { Product = i.Product, MinimumAmount = i.Minimum, MaximumAmount = i.Maximum, DefaultAmount = i.Default }).ToList()
         });
-
-    public ISimpleModifier AddSimpleModifier(IProduct product, IProduct modifier, int minimum, int maximum, int defaultAmount = 0) =>
-        Add(((Product)product).SimpleModifiers, new Modifier { Product = modifier, MinimumAmount = minimum, MaximumAmount = maximum, DefaultAmount = defaultAmount });
 
     public void SetStopList(IProduct product, bool restricted = true)
     {
@@ -98,12 +92,6 @@ public sealed partial class FrontHost : IOperationService, INotificationService,
     public IDeliveryOrder CreateDeliveryOrder(DateTime? openTime = null) => (IDeliveryOrder)Open(new DeliveryOrder(), openTime);
 
     public IOrder SetOrderStatus(IOrderStub order, OrderStatus status) => Update(order, o => o.Status = status);
-
-    public IOrder AddPayment(IOrderStub order, IPaymentType type, decimal sum) =>
-        Update(order, o => o.Payments.Add(new PaymentItem { Type = type, Sum = sum }));
-
-    public IOrder AddDiscount(IOrderStub order, string discountName, decimal sum) =>
-        Update(order, o => o.Discounts.Add(new Discount { Name = discountName, DiscountSum = sum }));
 
     public void RemoveOrder(IOrderStub order)
     {

@@ -3,5 +3,4 @@ namespace YandexPay.Sdk.Interfaces;
 
 public interface IStringTransformer
 {
-    string Transform(string value);
 }

@@ -1,4 +1,3 @@
-using System;
 using YandexPay.Sdk.Interfaces;
 
 namespace Plugin.App.Helpers;
@@ -8,5 +7,4 @@ namespace Plugin.App.Helpers;
 /// </summary>
 public class QuickCheckinTransformer : IStringTransformer
 {
-    public string Transform(string value) => throw new NotSupportedException();
 }
