@@ -24,7 +24,7 @@ public class ActionChoiceViewModel : ReactiveObject, IRoutableViewModel
 
         GuestCommand = ReactiveCommand.Create(() =>
         {
-            if (orderUserService.GetOrderClient(order, operationService) != null)
+            if (orderUserService.GetOrderClient(operationService.GetOrderById(order.Id), operationService) != null)
                 viewService.NavigateToLoyalty(screen, viewManager, operationService, order);
             else
                 viewService.NavigateToGuestCheckin(screen, viewManager, operationService, order, null);

@@ -46,7 +46,7 @@ public class OrderPromocodeService : IOrderPromocodeService
     public void SetPromocodes(IOrder order, List<string> promocodes) =>
         _externalDataService.SetOrderExternalData(PromocodesKey, promocodes ?? new List<string>(), order);
 
-    public string GetLastPromocode(IOrder order) => GetPromocodes(order).LastOrDefault();
+    public string GetLastPromocode(IOrder order) => throw new NotSupportedException();
 
     public List<string> GetPromocodes(IOrder order) =>
         _externalDataService.GetOrderExternalData<List<string>>(PromocodesKey, order) ?? new List<string>();

@@ -90,7 +90,7 @@ public class OrderUserService : IOrderUserService
             userData.Phone, card, checkinType, checkInByHand, order.Number);
     }
 
-    public bool OrderHasClient(IOrder order, IOperationService operationService = null) => GetOrderClient(order, operationService) != null;
+    public bool OrderHasClient(IOrder order, IOperationService operationService = null) => throw new NotSupportedException();
 
     /// <summary>Клиент iiko заказа; null — нет</summary>
     public IClient GetOrderClient(IOrder order, IOperationService operationService = null) =>

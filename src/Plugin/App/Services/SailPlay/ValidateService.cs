@@ -67,7 +67,7 @@ public class ValidateService : IValidateService
 
         var range = (_configurationService.Get().RangeCountCharCardNumber ?? "").Split('-');
         var hasMin = int.TryParse(range[0].Trim(), out var min);
-        var max = range.Length > 1 && int.TryParse(range[1].Trim(), out var upper) ? upper : hasMin ? min : int.MaxValue;
+        var max = range.Length > 1 ? int.TryParse(range[1].Trim(), out var upper) ? upper : int.MaxValue : hasMin ? min : int.MaxValue;
         return cardNumber.Length >= (hasMin ? min : 1) && cardNumber.Length <= max;
     }
 }
