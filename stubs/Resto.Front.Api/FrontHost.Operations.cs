@@ -21,7 +21,7 @@ public sealed partial class FrontHost
     private readonly Dictionary<(int, string, string), Func<string, string>> _externalOperations = new();
 
     public IReadOnlyList<IOrder> GetOrders(bool includeDeleted = false) =>
-        Read(() => _orders.Values.Where(o => includeDeleted || o.Status != OrderStatus.Deleted).OrderBy(o => o.Number).ToList<IOrder>());
+        Read(() => _orders.Values.OrderBy(o => o.Number).ToList<IOrder>());
 
     public IOrder GetOrderById(Guid id) => Read(() => FindOrder(id));
 
@@ -72,7 +72,7 @@ public sealed partial class FrontHost
                 _orders[order.Id] = order;
         }
         foreach (var order in changed.Values)
-            _orderChanged.OnNext(new EntityChangedEventArgs<IOrder>(order, EntityEventType.Updated));
+            _orderChanged.OnNext(new EntityChangedEventArgs<IOrder>(order));
     }
 
     public IOrderProductItem AddOrderProductItem(Guid id, decimal amount, IProduct product, IOrderStub order, IOrderGuestItemStub guest, IProductSize productSize, ICredentials credentials)
@@ -91,8 +91,6 @@ public sealed partial class FrontHost
         session.Change(order, o => o.Item(orderItem.Id).Amount = amount);
         SubmitChanges(session, credentials);
     }
-
-    public IUser GetCurrentUser() => Read(() => _currentUser);
 
     public ICredentials AuthenticateByPin(string pin) =>
         Read(() => _users.FirstOrDefault(u => u.Pin != null && u.Pin == pin) is { } user ? new Credentials(user) : null);

@@ -69,8 +69,6 @@ public sealed partial class FrontHost
 
     public string ShowKeyboard(string title, string initialText = null) => Answer<string>(title, initialText, null);
 
-    public int ShowChooserPopup(string title, IReadOnlyList<string> items) => Answer(title, string.Join("\n", items), -1);
-
     private T Answer<T>(string title, string message, T none)
     {
         Record(Popups, (title, message));

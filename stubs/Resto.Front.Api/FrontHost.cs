@@ -33,7 +33,7 @@ public sealed partial class FrontHost : IOperationService, INotificationService,
     public FrontHost(string configFolder)
     {
         ConfigFolder = configFolder;
-        _users.Add(_currentUser = new User { Name = "Кассир" });
+        _users.Add(_currentUser = new User());
         Current = this;
     }
 
@@ -60,8 +60,8 @@ public sealed partial class FrontHost : IOperationService, INotificationService,
     public IProduct AddProduct(string number, string name, decimal price, IProductGroup parent = null) =>
         Add(_products, new Product { Number = number, Name = name, Price = price, Parent = parent });
 
-    public ICompoundItemTemplate SetTemplate(IProduct product, string name, params string[] sizes) =>
-        ((Product)product).Template = new CompoundItemTemplate { Name = name, Scale = sizes.Length > 0 ? new ProductScale(name, sizes) : null };
+    public ICompoundItemTemplate SetTemplate(IProduct product, params string[] sizes) =>
+        ((Product)product).Template = new CompoundItemTemplate { Scale = sizes.Length > 0 ? new ProductScale(sizes) : null };
 
     public IGroupModifier AddGroupModifier(IProduct product, IProductGroup group, int minimum, int maximum,
         params (IProduct Product, int Minimum, int Maximum, int Default)[] items) =>
@@ -77,8 +77,8 @@ public sealed partial class FrontHost : IOperationService, INotificationService,
             _ = restricted ? _stopList.Add(product.Id) : _stopList.Remove(product.Id);
     }
 
-    public IPaymentType AddPaymentType(string name, PaymentTypeKind kind) =>
-        Add(_paymentTypes, new PaymentType { Name = name, Kind = kind });
+    public IPaymentType AddPaymentType(PaymentTypeKind kind) =>
+        Add(_paymentTypes, new PaymentType { Kind = kind });
 
     public IClient AddClient(string name, string phone, string cardNumber) =>
         Add(_clients, new Client
@@ -101,11 +101,11 @@ public sealed partial class FrontHost : IOperationService, INotificationService,
             removed = FindOrder(order.Id);
             _orders.Remove(order.Id);
         }
-        _orderChanged.OnNext(new EntityChangedEventArgs<IOrder>(removed, EntityEventType.Removed));
+        _orderChanged.OnNext(new EntityChangedEventArgs<IOrder>(removed));
     }
 
-    public IUser AddUser(string name, string pin, bool isAdministrator) =>
-        Add(_users, new User { Name = name, Pin = pin, IsAdmin = isAdministrator });
+    public IUser AddUser(string pin, bool isAdministrator) =>
+        Add(_users, new User { Pin = pin, IsAdmin = isAdministrator });
 
     public void LogIn(IUser user)
     {
@@ -126,10 +126,10 @@ public sealed partial class FrontHost : IOperationService, INotificationService,
         {
             order.Number = _orders.Count == 0 ? 1 : _orders.Values.Max(o => o.Number) + 1;
             order.OpenTime = openTime ?? DateTime.Now;
-            order.Guests.Add(new Guest { Name = "Гость 1" });
+            order.Guests.Add(new Guest());
             _orders.Add(order.Id, order);
         }
-        _orderChanged.OnNext(new EntityChangedEventArgs<IOrder>(order, EntityEventType.Created));
+        _orderChanged.OnNext(new EntityChangedEventArgs<IOrder>(order));
         return order;
     }
 
@@ -142,7 +142,7 @@ public sealed partial class FrontHost : IOperationService, INotificationService,
             apply(order);
             _orders[order.Id] = order;
         }
-        _orderChanged.OnNext(new EntityChangedEventArgs<IOrder>(order, EntityEventType.Updated));
+        _orderChanged.OnNext(new EntityChangedEventArgs<IOrder>(order));
         return order;
     }
 

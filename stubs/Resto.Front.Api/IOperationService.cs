@@ -37,7 +37,6 @@ public interface IOperationService
     void AddNotificationMessage(string message);
     void AddWarningMessage(string message);
     void AddErrorMessage(string message);
-    IUser GetCurrentUser();
 
     ICredentials AuthenticateByPin(string pin);
     bool IsAdministrator(ICredentials credentials);

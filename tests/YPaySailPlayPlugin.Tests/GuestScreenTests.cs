@@ -56,7 +56,7 @@ public class GuestScreenTests
     {
         var (terminal, orderId, _) = OrderWithGuest();
         using var _ = terminal;
-        var bonus = terminal.Host.AddPaymentType("Бонусы SailPlay", PaymentTypeKind.Bonus);
+        var bonus = terminal.Host.AddPaymentType(PaymentTypeKind.Bonus);
         var pushed = new List<LoyaltyData>();
         terminal.Host.RegisterExternalOperation(ModuleId, "GuestScreenLoyalty", "UpdateContext", json =>
         {

@@ -19,7 +19,7 @@ public class NomenclatureTests
         using var terminal = new Terminal().Start();
         var pizza = terminal.Host.AddProductGroup("Пицца");
         terminal.Host.AddProduct("P-1", "Маргарита", 450m, pizza);
-        terminal.Host.LogIn(terminal.Host.AddUser("Администратор", "1234", true));
+        terminal.Host.LogIn(terminal.Host.AddUser("1234", true));
 
         terminal.Host.PressPluginsMenuButton(Button);
 

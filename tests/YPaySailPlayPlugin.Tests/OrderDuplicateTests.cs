@@ -24,8 +24,8 @@ public class OrderDuplicateTests
         host.AddProduct("S-1", "Соус", 40m);
         var half1 = host.AddProduct("H-1", "Пицца Маргарита", 400m);
         var half2 = host.AddProduct("H-2", "Пицца Пепперони", 450m);
-        host.SetTemplate(half1, "Пицца из половин");
-        host.SetTemplate(half2, "Пицца из половин");
+        host.SetTemplate(half1);
+        host.SetTemplate(half2);
         host.SetStopList(host.AddProduct("X-1", "Квас", 90m));
         terminal.SailPlay.Purchases["SP7"] = new List<PurchaseCartPosition>
         {

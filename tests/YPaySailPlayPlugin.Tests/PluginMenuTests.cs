@@ -31,7 +31,7 @@ public class PluginMenuTests
         views.Verify(v => v.ShowSailPlayConfigurator(It.IsAny<IViewManager>()), Times.Never);
         Assert.Contains(("Ошибка", "Для конфигурации плагина необходимо использовать пин код пользователя с правами администратора."), terminal.Host.Popups);
 
-        terminal.Host.AddUser("Администратор", "1234", true);
+        terminal.Host.AddUser("1234", true);
         terminal.Host.Answers.Enqueue("1234");
         terminal.Host.PressPluginsMenuButton("Конфигурация SailPlay");
         views.Verify(v => v.ShowSailPlayConfigurator(terminal.Host), Times.Once);

@@ -62,7 +62,7 @@ public abstract class EntryPointWpfV8<TPlugin, TConstants> : IDisposable
         }
     }
 
-    protected ILogger Logger { get; }
+    private ILogger Logger { get; }
 
     protected abstract LoggerConfiguration GetLoggerConfiguration();
 

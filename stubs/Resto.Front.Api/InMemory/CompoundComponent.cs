@@ -1,10 +1,8 @@
 // Стенд: iikoFront Resto.Front.Api V8.
-using System.Collections.Generic;
 using Resto.Front.Api.Data.Orders;
 
 namespace Resto.Front.Api.InMemory;
 
 internal sealed class CompoundComponent : OrderEntry, IOrderCompoundItemComponent
 {
-    IReadOnlyList<IOrderModifierItem> IOrderCompoundItemComponent.Modifiers => Modifiers;
 }

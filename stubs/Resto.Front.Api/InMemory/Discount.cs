@@ -1,12 +1,10 @@
 // Стенд: iikoFront Resto.Front.Api V8.
-using System;
 using Resto.Front.Api.Data.Orders;
 
 namespace Resto.Front.Api.InMemory;
 
 internal sealed class Discount : IDiscountType, IAppliedDiscountItem
 {
-    public Guid Id { get; } = Guid.NewGuid();
     public string Name { get; set; }
     public decimal DiscountSum { get; set; }
     public IDiscountType DiscountType => this;

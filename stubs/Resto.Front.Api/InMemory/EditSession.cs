@@ -44,7 +44,7 @@ internal sealed class EditSession : IEditSession
                 : dish.GroupModifiers.FirstOrDefault(g => g.ProductGroup.Id == group.Id)?.Items.FirstOrDefault(m => m.Product.Id == product?.Id)?.MaximumAmount;
             if (maximum == null || amount < 1 || amount > maximum)
                 throw new ConstraintViolationException($"Модификатор «{product?.Name}» в количестве {amount} нельзя добавить к блюду «{dish.Name}».");
-            entry.Modifiers.Add(new ModifierItem { Id = id, Product = product, Amount = amount, ProductGroup = group });
+            entry.Modifiers.Add(new ModifierItem { Product = product, Amount = amount });
         });
 
     public INewOrderCompoundItemStub AddOrderCompoundItem(IProduct product, IOrderStub order, IOrderGuestItemStub guest, IProductSize productSize)

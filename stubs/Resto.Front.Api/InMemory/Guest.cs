@@ -7,5 +7,4 @@ namespace Resto.Front.Api.InMemory;
 internal sealed class Guest : IOrderGuestItem
 {
     public Guid Id { get; } = Guid.NewGuid();
-    public string Name { get; set; }
 }

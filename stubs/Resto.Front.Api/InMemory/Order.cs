@@ -21,8 +21,6 @@ internal class Order : IOrder
     public List<PaymentItem> Payments { get; private set; } = new();
     public List<Discount> Discounts { get; private set; } = new();
     public Dictionary<string, string> ExternalData { get; private set; } = new();
-    public decimal FullSum => Items.Sum(i => i.ResultSum);
-    public decimal ResultSum => FullSum - Discounts.Sum(d => d.DiscountSum);
     IReadOnlyList<IOrderGuestItem> IOrder.Guests => Guests;
     IReadOnlyList<IOrderItem> IOrder.Items => Items;
     IReadOnlyList<Guid> IOrder.CustomerIds => CustomerIds;

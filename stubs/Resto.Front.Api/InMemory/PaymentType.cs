@@ -7,6 +7,5 @@ namespace Resto.Front.Api.InMemory;
 internal sealed class PaymentType : IPaymentType
 {
     public Guid Id { get; } = Guid.NewGuid();
-    public string Name { get; set; }
     public PaymentTypeKind Kind { get; set; }
 }

@@ -1,11 +1,8 @@
 // Стенд: iikoFront Resto.Front.Api V8.
-using System;
 using Resto.Front.Api.Data.Assortment;
 
 namespace Resto.Front.Api.InMemory;
 
 internal sealed class ProductSize : IProductSize
 {
-    public Guid Id { get; } = Guid.NewGuid();
-    public string Name { get; set; }
 }

@@ -1,6 +1,4 @@
 // Стенд: iikoFront Resto.Front.Api V8.
-using System.Collections.Generic;
-
 namespace Resto.Front.Api.UI;
 
 public interface IViewManager
@@ -9,6 +7,4 @@ public interface IViewManager
     bool ShowYesNoPopup(string title, string message);
 
     string ShowKeyboard(string title, string initialText = null);
-
-    int ShowChooserPopup(string title, IReadOnlyList<string> items);
 }

@@ -11,7 +11,7 @@ namespace YandexPay.Sdk.Services;
 
 public sealed class YPayService : IYPayService
 {
-    public const string TokenKey = "ypay.token";
+    private const string TokenKey = "ypay.token";
 
     public const string TokenClientIdKey = "ypay.token.client_id";
 

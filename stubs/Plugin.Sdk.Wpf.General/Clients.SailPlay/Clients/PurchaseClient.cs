@@ -52,7 +52,6 @@ public class PurchaseClient : SailPlayClientBase, IPurchaseClient
             {
                 Cart = new CartData
                 {
-                    TotalPrice = total,
                     TotalDiscountPoints = spent,
                     TotalDiscountPointsMaxForUser = max,
                     TotalPoints = user is null ? 0m : Math.Floor((total - spent) * Server.PointsPercent / 100)

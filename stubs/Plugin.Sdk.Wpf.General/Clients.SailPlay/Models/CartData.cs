@@ -3,8 +3,6 @@ namespace Clients.SailPlay.Models;
 
 public class CartData
 {
-    public decimal TotalPrice { get; set; }
-
     public decimal TotalDiscountPoints { get; set; }
 
     public decimal TotalPoints { get; set; }

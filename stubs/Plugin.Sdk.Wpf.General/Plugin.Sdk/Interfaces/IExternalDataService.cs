@@ -6,8 +6,6 @@ namespace Plugin.Sdk.Interfaces;
 
 public interface IExternalDataService : ISafeExternalDataService
 {
-    ExternalDataCacheOptions DefaultExternalDataCacheOptions { get; set; }
-
     void SetOrderExternalData<T>(string key, T value, IOrder order, ExternalDataCacheOptions options = null);
 
     void DeleteOrderExternalData(string key, IOrder order);

@@ -4,6 +4,5 @@ namespace TerminalService.Sdk.Enums;
 public enum TerminalTaskStatus
 {
     Created,
-    Completed,
-    Failed
+    Completed
 }

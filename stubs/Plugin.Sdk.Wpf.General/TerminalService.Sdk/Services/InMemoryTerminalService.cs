@@ -26,7 +26,7 @@ public class InMemoryTerminalService : ITerminalService
 
     public TerminalTask<T> CreateTask<T>(string type, T payload)
     {
-        var task = new TerminalTask<T> { Id = Guid.NewGuid(), Type = type, Payload = payload };
+        var task = new TerminalTask<T> { Id = Guid.NewGuid(), Payload = payload };
         List<Action<TerminalTask<T>>> handlers;
         lock (_taskHandlers)
         {

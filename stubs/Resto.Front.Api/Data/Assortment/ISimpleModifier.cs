@@ -6,5 +6,4 @@ public interface ISimpleModifier
     IProduct Product { get; }
     int MinimumAmount { get; }
     int MaximumAmount { get; }
-    int DefaultAmount { get; }
 }

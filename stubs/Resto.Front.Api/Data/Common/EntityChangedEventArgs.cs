@@ -3,13 +3,7 @@ namespace Resto.Front.Api.Data.Common;
 
 public sealed class EntityChangedEventArgs<T>
 {
-    public EntityChangedEventArgs(T entity, EntityEventType eventType)
-    {
-        Entity = entity;
-        EventType = eventType;
-    }
+    public EntityChangedEventArgs(T entity) => Entity = entity;
 
     public T Entity { get; }
-
-    public EntityEventType EventType { get; }
 }

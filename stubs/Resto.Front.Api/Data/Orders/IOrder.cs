@@ -19,8 +19,4 @@ public interface IOrder : IOrderStub
     IReadOnlyList<Guid> CustomerIds { get; }
     IReadOnlyList<IPaymentItem> Payments { get; }
     IReadOnlyList<IAppliedDiscountItem> Discounts { get; }
-
-    decimal FullSum { get; }
-
-    decimal ResultSum { get; }
 }

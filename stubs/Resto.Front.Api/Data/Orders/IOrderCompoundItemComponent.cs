@@ -1,5 +1,4 @@
 // Стенд: iikoFront Resto.Front.Api V8.
-using System.Collections.Generic;
 using Resto.Front.Api.Data.Assortment;
 using Resto.Front.Api.Editors.Stubs;
 
@@ -8,5 +7,4 @@ namespace Resto.Front.Api.Data.Orders;
 public interface IOrderCompoundItemComponent : IOrderItemStub
 {
     IProduct Product { get; }
-    IReadOnlyList<IOrderModifierItem> Modifiers { get; }
 }

@@ -5,5 +5,4 @@ namespace Resto.Front.Api.Data.Orders;
 
 public interface IOrderGuestItem : IOrderGuestItemStub
 {
-    string Name { get; }
 }

@@ -8,9 +8,6 @@ public interface IOrderItem : IOrderItemStub
 {
     IProduct Product { get; }
     decimal Amount { get; }
-    string Comment { get; }
-
-    decimal Price { get; }
 
     decimal ResultSum { get; }
 }

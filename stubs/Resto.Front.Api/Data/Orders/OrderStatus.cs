@@ -5,6 +5,5 @@ public enum OrderStatus
 {
     New,
     Bill,
-    Closed,
-    Deleted
+    Closed
 }

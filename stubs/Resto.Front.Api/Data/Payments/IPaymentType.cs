@@ -6,6 +6,5 @@ namespace Resto.Front.Api.Data.Payments;
 public interface IPaymentType
 {
     Guid Id { get; }
-    string Name { get; }
     PaymentTypeKind Kind { get; }
 }

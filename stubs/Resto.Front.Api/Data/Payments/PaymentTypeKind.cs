@@ -3,9 +3,5 @@ namespace Resto.Front.Api.Data.Payments;
 
 public enum PaymentTypeKind
 {
-    Cash,
-    Card,
-    Credit,
-    External,
     Bonus
 }

@@ -3,7 +3,5 @@ namespace Plugin.Sdk.Models.CacheOptions;
 
 public enum CacheType
 {
-    None,
-    Absolute,
-    Sliding
+    Absolute
 }

@@ -20,8 +20,6 @@ public class AppRouterScreen : ReactiveObject, IScreen
 
     public RoutingState Router { get; } = new();
 
-    public string Title { get; set; } = "SailPlay";
-
     public Window View => (Window)(_view ??= CreateView());
 
     public bool? ShowDialog()
@@ -35,7 +33,7 @@ public class AppRouterScreen : ReactiveObject, IScreen
         return result;
     }
 
-    public void Close()
+    private void Close()
     {
         if (_view != null) CloseView();
     }
@@ -48,7 +46,7 @@ public class AppRouterScreen : ReactiveObject, IScreen
 
     private Window CreateView() => new()
     {
-        Title = Title,
+        Title = "SailPlay",
         Content = new RoutedViewHost { Router = Router },
         SizeToContent = SizeToContent.WidthAndHeight,
         WindowStartupLocation = WindowStartupLocation.CenterScreen,

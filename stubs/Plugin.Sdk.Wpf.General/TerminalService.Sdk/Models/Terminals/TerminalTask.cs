@@ -7,7 +7,5 @@ public class TerminalTask<T>
 {
     public Guid Id { get; set; }
 
-    public string Type { get; set; }
-
     public T Payload { get; set; }
 }

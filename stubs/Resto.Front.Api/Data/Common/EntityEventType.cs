@@ -1,9 +1,0 @@
-// Стенд: iikoFront Resto.Front.Api V8.
-namespace Resto.Front.Api.Data.Common;
-
-public enum EntityEventType
-{
-    Created,
-    Updated,
-    Removed
-}
