@@ -10,9 +10,22 @@ public static class Eventually
     {
         for (var i = 0; i < seconds * 20; i++)
         {
-            if (condition()) return true;
+            if (Holds(condition)) return true;
             Thread.Sleep(50);
         }
         return condition();
+    }
+
+    // Файл конфигурации может читаться в момент записи: такое чтение — ещё «нет».
+    private static bool Holds(Func<bool> condition)
+    {
+        try
+        {
+            return condition();
+        }
+        catch (Exception)
+        {
+            return false;
+        }
     }
 }
