@@ -1,9 +1,9 @@
 using System;
 using System.Reactive;
-using System.Text.RegularExpressions;
 using Clients.SailPlay.Enums;
 using Clients.SailPlay.Models;
 using Plugin.App.Enums;
+using Plugin.App.Extensions;
 using Plugin.App.Interfaces;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
@@ -92,7 +92,7 @@ public class GuestCheckinViewModel : ReactiveObject, IRoutableViewModel
             var checkInType = CheckInType.Unknown;
             if (isPhone)
             {
-                user = _sailPlayUserService.GetUserDataByPhone(NormalizePhone(value));
+                user = _sailPlayUserService.GetUserDataByPhone(value.NormalizePhone());
                 checkInType = CheckInType.Phone;
             }
 
@@ -122,11 +122,4 @@ public class GuestCheckinViewModel : ReactiveObject, IRoutableViewModel
     }
 
     private static bool Found(UserData user) => user is { Status: ResponceStatus.Success };
-
-    /// <summary>Телефон в виде 79991234567</summary>
-    private static string NormalizePhone(string phone)
-    {
-        var digits = Regex.Replace(phone, @"\D", "");
-        return digits.Length == 10 ? "7" + digits : "7" + digits.Substring(1);
-    }
 }

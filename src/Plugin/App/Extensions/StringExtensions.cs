@@ -27,4 +27,13 @@ public static class StringExtensions
 
         return match.Groups.Count > 1 && match.Groups[1].Success ? match.Groups[1].Value : match.Value;
     }
+
+    /// <summary>
+    /// Телефон в виде 79991234567: только цифры, ведущая 8 и номер без кода страны приводятся к 7.
+    /// </summary>
+    public static string NormalizePhone(this string phone)
+    {
+        var digits = Regex.Replace(phone ?? "", @"\D", "");
+        return digits.Length == 10 ? "7" + digits : digits.Length == 11 && digits[0] == '8' ? "7" + digits.Substring(1) : digits;
+    }
 }

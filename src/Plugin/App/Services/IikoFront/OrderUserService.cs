@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Clients.SailPlay.Models;
 using Plugin.App.Enums;
+using Plugin.App.Extensions;
 using Plugin.App.Interfaces;
 using Resto.Front.Api;
 using Resto.Front.Api.Data.Brd;
@@ -30,13 +31,6 @@ public class OrderUserService : IOrderUserService
         _logger = logger;
     }
 
-    /// <summary>Цифры телефона; 8XXXXXXXXXX приводится к 7XXXXXXXXXX</summary>
-    private static string Digits(string phone)
-    {
-        var digits = new string((phone ?? "").Where(char.IsDigit).ToArray());
-        return digits.Length == 11 && digits[0] == '8' ? "7" + digits.Substring(1) : digits;
-    }
-
     /// <summary>Основной телефон клиента заказа</summary>
     public string GetUserPhone(IOrder order)
     {
@@ -61,10 +55,10 @@ public class OrderUserService : IOrderUserService
         bool checkInByHand)
     {
         operationService ??= _operationService;
-        var phone = Digits(userData.Phone);
+        var phone = userData.Phone.NormalizePhone();
         var card = userData.OriginUserId;
         var client = operationService.GetClients().FirstOrDefault(c =>
-            (phone.Length > 0 && (c.Phones?.Any(p => Digits(p.Value) == phone) ?? false))
+            (phone.Length > 0 && (c.Phones?.Any(p => p.Value.NormalizePhone() == phone) ?? false))
             || (!string.IsNullOrEmpty(card) && c.CardNumber == card));
 
         order = operationService.GetOrderById(order.Id);
