@@ -1,5 +1,7 @@
 // Стенд: библиотека производителя Plugin.Sdk (не раздаётся) — тема оформления окон плагина.
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
 using System.Windows.Media;
 using Splat;
 
@@ -11,6 +13,8 @@ public abstract class ResourceService
 
     public string ThemeName { get; private set; }
 
+    public Brush Background => new SolidColorBrush(ThemeName == "Dark" ? Color.FromRgb(0x2B, 0x2B, 0x2B) : Colors.White);
+
     public void Load()
     {
         ThemeName = IsDarkTheme ? "Dark" : "Light";
@@ -20,12 +24,17 @@ public abstract class ResourceService
     public void SetTheme(ResourceDictionary resources)
     {
         if (ThemeName == null) Load();
-        var dark = ThemeName == "Dark";
-        resources.MergedDictionaries.Add(new ResourceDictionary
+        var foreground = new SolidColorBrush(ThemeName == "Dark" ? Colors.White : Color.FromRgb(0x21, 0x21, 0x21));
+        var theme = new ResourceDictionary();
+        // Подписи флажков и переключателей лежат на фоне окна; поле рамки флажка остаётся за шаблоном, чтобы галочка была видна.
+        foreach (var type in new[] { typeof(TextBlock), typeof(CheckBox), typeof(RadioButton), typeof(TextBox), typeof(Button) })
         {
-            ["BackgroundBrush"] = new SolidColorBrush(dark ? Color.FromRgb(0x2B, 0x2B, 0x2B) : Colors.White),
-            ["ForegroundBrush"] = new SolidColorBrush(dark ? Colors.White : Color.FromRgb(0x21, 0x21, 0x21)),
-            ["AccentBrush"] = new SolidColorBrush(Color.FromRgb(0xFF, 0xCC, 0x00))
-        });
+            var style = new Style(type);
+            style.Setters.Add(new Setter(TextElement.ForegroundProperty, foreground));
+            if (type == typeof(TextBox) || type == typeof(Button))
+                style.Setters.Add(new Setter(Control.BackgroundProperty, Background));
+            theme.Add(type, style);
+        }
+        resources.MergedDictionaries.Add(theme);
     }
 }

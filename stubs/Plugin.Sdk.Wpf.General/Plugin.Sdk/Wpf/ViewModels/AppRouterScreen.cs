@@ -2,7 +2,9 @@
 using System.Collections.Specialized;
 using System.Threading;
 using System.Windows;
+using Plugin.Sdk.Wpf.Services;
 using ReactiveUI;
+using Splat;
 
 namespace Plugin.Sdk.Wpf.ViewModels;
 
@@ -47,6 +49,7 @@ public class AppRouterScreen : ReactiveObject, IScreen
     private Window CreateView() => new()
     {
         Title = "SailPlay",
+        Background = Locator.Current.GetService<ResourceService>()?.Background ?? SystemColors.WindowBrush,
         Content = new RoutedViewHost { Router = Router },
         SizeToContent = SizeToContent.WidthAndHeight,
         WindowStartupLocation = WindowStartupLocation.CenterScreen,
