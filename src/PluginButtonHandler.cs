@@ -100,7 +100,8 @@ public sealed class PluginButtonHandler : IEventsHandler
     private void ShowYQPayConfiguration((IViewManager ViewManager, IReceiptPrinter ReceiptPrinter) obj)
     {
         var oldConfig = _yPayViewService.ShowConfigurationView(_configurationService.Get().YaPayConfig);
-        _logger.Information("[D] get new configuration: {@conf}", oldConfig);
+        _logger.Information("[D] get new configuration: Server {Server}, BranchId {BranchId}, OrderPrefix {OrderPrefix}",
+            oldConfig?.Server, oldConfig?.BranchId, oldConfig?.OrderPrefix);
         if (oldConfig != null)
         {
             var conf = _configurationService.Get();
@@ -248,6 +249,7 @@ public sealed class PluginButtonHandler : IEventsHandler
     private IDisposable? _loyaltyBtnSubscription;
     public void Dispose()
     {
+        _loyaltyBtnSubscription?.Dispose();
         _subscription.Dispose();
         GC.SuppressFinalize(this);
     }

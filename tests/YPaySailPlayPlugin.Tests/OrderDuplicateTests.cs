@@ -48,6 +48,25 @@ public class OrderDuplicateTests
     }
 
     [Fact]
+    public void CompoundAmountGoesToNewItemWhenOrderAlreadyHoldsSamePizza()
+    {
+        using var terminal = new Terminal();
+        var host = terminal.Host;
+        host.SetTemplate(host.AddProduct("H-1", "Пицца Маргарита", 400m));
+        host.SetTemplate(host.AddProduct("H-2", "Пицца Пепперони", 450m));
+        terminal.SailPlay.Purchases["SP9"] = new List<PurchaseCartPosition> { Position(1, "H-1", 2, "9"), Position(2, "H-2", 2, "9") };
+        terminal.Start();
+        var service = terminal.Resolve<ISailPlayOrderDuplicateService>();
+        var order = host.CreateOrder();
+
+        service.DuplicateSailPlayOrder(order, "SP9");
+        host.Answers.Enqueue(false);
+        service.DuplicateSailPlayOrder(host.GetOrderById(order.Id), "SP9");
+
+        Assert.Equal(new[] { 2m, 2m }, host.GetOrderById(order.Id).Items.Select(i => i.Amount));
+    }
+
+    [Fact]
     public void ExistingItemsAreDeletedWhenCashierAgreesAndBillIsRefused()
     {
         using var terminal = new Terminal();

@@ -10,6 +10,9 @@ using Plugin.Sdk.Interfaces;
 using Plugin.Sdk.Services;
 using Plugin.Sdk.Wpf;
 using Resto.Front.Api.UI;
+using Serilog;
+using Serilog.Core;
+using Serilog.Events;
 using Xunit;
 
 namespace Plugin.Tests;
@@ -67,6 +70,25 @@ public class PluginMenuTests
             terminal.Host.Answers.Enqueue(answer);
         terminal.Host.PressPluginsMenuButton("Яндекс Пэй (Быстрая оплата): Настройка");
         Assert.Equal("https://new.example", SavedConfig(terminal).YaPayConfig.Server);
+    }
+
+    [Fact]
+    public void YandexPaySecretsStayOutOfLog()
+    {
+        using var terminal = new Terminal().Start();
+        var sink = new Mock<ILogEventSink>();
+        using var scope = PluginContext.Container.BeginLifetimeScope(b =>
+            b.RegisterInstance(new LoggerConfiguration().WriteTo.Sink(sink.Object).CreateLogger()).As<ILogger>());
+        using var handler = new PluginButtonHandler(scope);
+
+        foreach (var answer in new[] { "token-1", "branch-2", "ORD", "soft-3", " " })
+            terminal.Host.Answers.Enqueue(answer);
+        terminal.Host.PressPluginsMenuButton("Яндекс Пэй (Быстрая оплата): Настройка");
+
+        var logged = string.Join("\n", sink.Invocations.Select(i => ((LogEvent)i.Arguments[0]).RenderMessage()));
+        Assert.Contains("branch-2", logged);
+        Assert.DoesNotContain("token-1", logged);
+        Assert.DoesNotContain("soft-3", logged);
     }
 
     [Fact]

@@ -58,9 +58,11 @@ public class QuickCheckinTests
         using var terminal = Started(out var views, out var scope);
         using var _ = scope;
         var order = terminal.Host.CreateOrder();
+        terminal.Resolve<YandexPay.Sdk.Interfaces.IYPayService>().StartSession(order, "ya-tok", terminal.Host, true);
 
         Assert.False(terminal.Host.ScanBarcode(order, "s_p:{не json"));
-        Assert.Contains(("Warning", "Отсканирован некорректный qr-код"), terminal.Host.Messages);
+        Assert.Single(terminal.Host.Messages, ("Warning", "Отсканирован некорректный qr-код"));
+        Assert.Equal("ya-tok", terminal.Resolve<IExternalDataService>().GetOrderExternalData("ypay.token", terminal.Host.GetOrderById(order.Id)));
 
         Assert.False(terminal.Host.ScanBarcode(order, "s_p:{\"guest_info\":{\"code_number\":\"000\"}}"));
         Assert.Contains(("Error", "Не удалось получить информацию о госте."), terminal.Host.Messages);

@@ -89,12 +89,12 @@ namespace Plugin.App.Wpf.ViewModels
 
             AddModifyToOrderCommand = ReactiveCommand.Create(
                     execute: AddModifyToOrder,
-                    canExecute: this.WhenAnyValue(x => x.AddedModifyCount, count => count >= MinModifyCount && count <= MaxModifyCount))
+                    canExecute: this.WhenAnyValue(x => x.AddedModifyCount, x => x.MinModifyCount, x => x.MaxModifyCount, (count, min, max) => count >= min && count <= max))
                 .DisposeWith(_disposable);
 
             AddedModifyCommand = ReactiveCommand.Create<ModifyItem>(
                     execute: AddModify,
-                    canExecute: this.WhenAnyValue(x => x.AddedModifyCount, (count) => count < MaxModifyCount))
+                    canExecute: this.WhenAnyValue(x => x.AddedModifyCount, x => x.MaxModifyCount, (count, max) => count < max))
                 .DisposeWith(_disposable);
                 
             RemoveModifyCommand = ReactiveCommand.Create<ModifyItem>(

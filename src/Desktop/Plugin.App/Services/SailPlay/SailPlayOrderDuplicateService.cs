@@ -65,7 +65,7 @@ namespace Plugin.App.Services.SailPlay
                     return;
                 }
 
-                if (spOrder.Cart?.Cart?.Positions?.Count <= 0)
+                if ((spOrder.Cart?.Cart?.Positions?.Count ?? 0) <= 0)
                 {
                     operationService.AddWarningMessage("Заказ не содержал блюд в системе SailPlay");
                     _logger.WithoutSentry().Warning("Заказ {Num} не содержал блюд в системе SailPlay. Дублирование отменено", spOrderNum);
@@ -118,6 +118,8 @@ namespace Plugin.App.Services.SailPlay
                 catch (Exception ex)
                 {
                     _logger.WithoutSentry().Error(ex, "Не удалось корректно продублировать заказ сайлплея {Num}. Ошибка: {ErMsg}", spOrderNum, ex.Message);
+                    operationService.AddErrorMessage("Не удалось продублировать заказ из SailPlay");
+                    return;
                 }
 
                 operationService.AddWarningMessage("Позиции заказа обновятся при возврате в окно редактирования заказа");
@@ -144,7 +146,7 @@ namespace Plugin.App.Services.SailPlay
                     return true;
                 }
 
-                if (_operationService.IsStopListProductSellingRestricted(spItem.IikoProduct, spItem.IikoProduct.Scale?.DefaultSize))
+                if (operationService.IsStopListProductSellingRestricted(spItem.IikoProduct, spItem.IikoProduct.Scale?.DefaultSize))
                 {
                     LogFailedItem(null, "StopListProduct", spItem, failedItems, "стоп-лист");
                     return true;
@@ -212,6 +214,7 @@ namespace Plugin.App.Services.SailPlay
                 var groupNums = components.Select(component => component.Num.ToString())
                 .Append(compoundRootNum)
                 .ToHashSet();
+                var existingItemIds = operationService.GetOrderById(order.Id).Items.Select(x => x.Id).ToList();
 
                 var children = sailPlayItems.Where(item =>
                         item.IsModifierPosition && !string.IsNullOrEmpty(item.ParentNum) &&
@@ -240,7 +243,7 @@ namespace Plugin.App.Services.SailPlay
                         var baseOrderItem = order.Items.FirstOrDefault(x =>
                         {
                             var item = x as IOrderCompoundItem;
-                            return item != null && compoundGroup.Any(a => a.IikoProduct.Number == item.PrimaryComponent.Product.Number);
+                            return item != null && !existingItemIds.Contains(item.Id) && compoundGroup.Any(a => a.IikoProduct.Number == item.PrimaryComponent.Product.Number);
                         });
                         foreach (var item in order.Items)
                         {
@@ -248,7 +251,7 @@ namespace Plugin.App.Services.SailPlay
                             if (compoundItem != null)
                             {
                                 var primarySailPlayItem = compoundGroup.FirstOrDefault(x => x.IikoProduct.Number == compoundItem.PrimaryComponent.Product.Number);
-                                if (primarySailPlayItem != null && compoundItem.PrimaryComponent.Product.Id == primarySailPlayItem.IikoProduct.Id)
+                                if (primarySailPlayItem != null && compoundItem.PrimaryComponent.Product.Id == primarySailPlayItem.IikoProduct.Id && compoundItem.Id == baseOrderItem?.Id)
                                 {
                                     j = i;
                                     IOrderCookingItem cookingItem = baseOrderItem as IOrderCompoundItem;
@@ -445,7 +448,7 @@ namespace Plugin.App.Services.SailPlay
                 .Handle<EntityModifiedException>()
                 .Retry(retryCount, (ex, retryAttempt) =>
                 {
-                    _logger.Information("Попытка {RetryAttempt} выполнить метод не удалась, ошибка: {ErrorMessage}", retryAttempt, nameof(actionToExecute), ex.Message);
+                    _logger.Information("Попытка {RetryAttempt} выполнить метод не удалась, ошибка: {ErrorMessage}", retryAttempt, ex.Message);
                 })
                 .Execute(actionToExecute);
         }

@@ -122,6 +122,7 @@ namespace Plugin.App.Services.SailPlay
             if (qrCodeData == null)
             {
                 operationService.AddWarningMessage("Отсканирован некорректный qr-код");
+                return false;
             }
 
             if (!string.IsNullOrWhiteSpace(qrCodeData?.GuestInfo?.YandexPaymentToken))
@@ -138,7 +139,7 @@ namespace Plugin.App.Services.SailPlay
             {
                 if (!TryAddUser(qrCodeData, operationService, order))
                 {
-                    _operationService.AddErrorMessage("Не удалось получить информацию о госте.");
+                    operationService.AddErrorMessage("Не удалось получить информацию о госте.");
                     return false;
                 }
 
@@ -243,6 +244,8 @@ namespace Plugin.App.Services.SailPlay
                     }
                     catch (EntityAlreadyInUseException)
                     {
+                        _dialogService.ShowNotification("Ошибка добавления промокода", "Промокод не был добавлен.", "ОК");
+                        return false;
                     }
 
                     return true;

@@ -107,18 +107,18 @@ public class AddProductButtonViewModel : ReactiveObject, IDisposable
                             {
                                 _logger?.Error(
                                     "[ViewModel] When adding a gift item, no product was found with {ProductId}. Error: {ErrorMessage}",
-                                    nameof(AddProductButtonViewModel), Product.Id, ex.Message);
+                                    Product.Id, ex.Message);
                                 Product.OperationService.AddErrorMessage("Не удалось добавить позицию.");
                             }
                             catch (ConstraintViolationException ex)
                             {
-                                _logger?.Error(ex, "[ViewModel] Не удалось добавить позицию.",
+                                _logger?.Error(ex, "[ViewModel] {ViewModel}: не удалось добавить позицию. Ошибка: {ErrorMessage}",
                                     nameof(AddProductButtonViewModel), ex.Message);
                                 Product.OperationService.AddErrorMessage("Не удалось добавить позицию.");
                             }
                             catch (Exception ex)
                             {
-                                _logger?.Error(ex, "[ViewModel] Не удалось добавить позицию.", nameof(AddProductButtonViewModel), ex.Message);
+                                _logger?.Error(ex, "[ViewModel] {ViewModel}: не удалось добавить позицию. Ошибка: {ErrorMessage}", nameof(AddProductButtonViewModel), ex.Message);
                                 Product.OperationService.AddErrorMessage("Не удалось добавить позицию.");
                             }
                         });
