@@ -76,7 +76,7 @@ public sealed class PluginButtonHandler : IEventsHandler
                     _loyaltyBtnSubscription = null;
                 }
                 // включение плагина.
-                else if (!conf.PluginDisabled && _loyaltyBtnSubscription == null && _loyaltyBtnSubscription == null)
+                else if (!conf.PluginDisabled && _loyaltyBtnSubscription == null)
                 {
                     _loyaltyBtnSubscription = _operations.AddButtonToOrderEditScreen("Лояльность", OnLoyaltyButton);
                 }
@@ -99,19 +99,19 @@ public sealed class PluginButtonHandler : IEventsHandler
 
     private void ShowYQPayConfiguration((IViewManager ViewManager, IReceiptPrinter ReceiptPrinter) obj)
     {
-        var oldConfig = _yPayViewService.ShowConfigurationView(_configurationService.Get().YaPayConfig);
+        var newConfig = _yPayViewService.ShowConfigurationView(_configurationService.Get().YaPayConfig);
         _logger.Information("[D] get new configuration: Server {Server}, BranchId {BranchId}, OrderPrefix {OrderPrefix}",
-            oldConfig?.Server, oldConfig?.BranchId, oldConfig?.OrderPrefix);
-        if (oldConfig != null)
+            newConfig?.Server, newConfig?.BranchId, newConfig?.OrderPrefix);
+        if (newConfig != null)
         {
             var conf = _configurationService.Get();
-            conf.YaPayConfig.AuthorizationToken = oldConfig.AuthorizationToken;
-            conf.YaPayConfig.BranchId = oldConfig.BranchId;
-            conf.YaPayConfig.OrderPrefix = oldConfig.OrderPrefix;
-            conf.YaPayConfig.SoftwareAuthorization = oldConfig.SoftwareAuthorization;
-            if (!string.IsNullOrWhiteSpace(oldConfig.Server))
+            conf.YaPayConfig.AuthorizationToken = newConfig.AuthorizationToken;
+            conf.YaPayConfig.BranchId = newConfig.BranchId;
+            conf.YaPayConfig.OrderPrefix = newConfig.OrderPrefix;
+            conf.YaPayConfig.SoftwareAuthorization = newConfig.SoftwareAuthorization;
+            if (!string.IsNullOrWhiteSpace(newConfig.Server))
             {
-                conf.YaPayConfig.Server = oldConfig.Server;
+                conf.YaPayConfig.Server = newConfig.Server;
             }
 
             _configurationService.Save(conf);
@@ -119,11 +119,11 @@ public sealed class PluginButtonHandler : IEventsHandler
     }
     private void OpenScannerConfigurator((IViewManager ViewManager, IReceiptPrinter ReceiptPrinter) tuple)
     {
-        var oldConfig = _yPayViewService.ShowScannerConfiguration();
-        if (oldConfig != null)
+        var newConfig = _yPayViewService.ShowScannerConfiguration();
+        if (newConfig != null)
         {
             var conf = _configurationService.Get();
-          conf.YaPayConfig.SerialPortName = oldConfig.SerialPortName;
+          conf.YaPayConfig.SerialPortName = newConfig.SerialPortName;
             _configurationService.Save(conf);
         }
     }

@@ -203,7 +203,7 @@ namespace Plugin.App.Services.Integrations
                     Promotions = GetPromotions(calcData, userData),
                     IgnoredProductsIds = new List<Guid>
                     {
-                        _assortmentService.GetProductByIdentifier("13579024680135790123")?.Id ?? Guid.Empty
+                        _assortmentService.GetProductByIdentifier(Constants.CommentProductArtickle)?.Id ?? Guid.Empty
                     },
                     ExternalLoyaltyBonusSpent = preferredPoints ?? _loyaltyService.GetProvisionalPoints(order),
                     Recomendations = GetRecomendations(calcData, order),
@@ -316,7 +316,7 @@ namespace Plugin.App.Services.Integrations
                 return null;
 
             //Если открыт экран оплаты, то берём сумму из экрана
-            if (_appCache.Get<string>("current-iiko-screen") == "IOrderPayScreen".Substring(1))
+            if (_appCache.Get<string>(Constants.IikoCurrentScreenKey) == "IOrderPayScreen".Substring(1))
             {
                 return _currentBonus;
             }
@@ -360,7 +360,7 @@ namespace Plugin.App.Services.Integrations
             {
                 return _appCache.GetOrAdd(cacheKey, entry =>
                 {
-                    string recomendationsSku = string.Join(",", (calcData.PossibleMarketingActions
+                    string recommendedProductIds = string.Join(",", (calcData.PossibleMarketingActions
                         ?.SelectMany(s => s.Rewards ?? Enumerable.Empty<Reward>())
                         .SelectMany(s => s.Skus)
                         .ToArray() ?? Enumerable.Empty<string>())
@@ -368,15 +368,15 @@ namespace Plugin.App.Services.Integrations
                         .Where(prod => prod != null)
                         .Select(prod => prod.Id));
 
-                    if (!string.IsNullOrEmpty(recomendationsSku))
+                    if (!string.IsNullOrEmpty(recommendedProductIds))
                     {
                         entry.AbsoluteExpiration = DateTimeOffset.Now.AddSeconds(120);
-                        return recomendationsSku;
+                        return recommendedProductIds;
                     }
                     else
                     {
                         entry.AbsoluteExpiration = DateTimeOffset.Now.AddSeconds(0);
-                        return recomendationsSku;
+                        return recommendedProductIds;
                     }
                 });
             }
@@ -398,16 +398,16 @@ namespace Plugin.App.Services.Integrations
 
                 if (!string.IsNullOrWhiteSpace(recomendations))
                 {
-                    var recommendedProductSkus = recomendations.Split(',')
+                    var recommendedProductIds = recomendations.Split(',')
                         .Select(x => Guid.TryParse(x, out var guid) ? guid : Guid.Empty)
                         .Where(id => id != Guid.Empty)
                         .ToList();
 
-                    _logger.Debug($"[GetRecomendations] Parsed {recommendedProductSkus.Count} valid GUID(s): {string.Join(", ", recommendedProductSkus)}");
+                    _logger.Debug($"[GetRecomendations] Parsed {recommendedProductIds.Count} valid GUID(s): {string.Join(", ", recommendedProductIds)}");
 
-                    foreach (var SKU in recommendedProductSkus)
+                    foreach (var productId in recommendedProductIds)
                     {
-                        var product = _operationService.GetProductById(SKU);
+                        var product = _operationService.GetProductById(productId);
                         if (product is not null)
                         {
                             recomendationsNames.Add(new Recomendation()
@@ -419,7 +419,7 @@ namespace Plugin.App.Services.Integrations
                         }
                         else
                         {
-                            _logger.Debug($"[GetRecomendations] Product not found for ID: {SKU}");
+                            _logger.Debug($"[GetRecomendations] Product not found for ID: {productId}");
                         }
                     }
                 }

@@ -44,7 +44,7 @@ namespace Plugin.App.Services.SailPlay
             try
             {
                 _logger.Information("[ToppenCheckin] Получаем QuickCheckin пэйлоад по ключу из топпена: {Barcode}", tuple.ScanValue);
-                var quickCheckin = GetQuickChekcinValueFromPayload(tuple.ScanValue);
+                var quickCheckin = GetQuickCheckinValueFromPayload(tuple.ScanValue);
 
                 if (!string.IsNullOrEmpty(quickCheckin))
                 {
@@ -75,7 +75,7 @@ namespace Plugin.App.Services.SailPlay
             try
             {
                 _logger.Information("[ToppenCheckin] Получаем QuickCheckin пэйлоад по ключу из топпена: {Barcode}", scanValue);
-                var quickCheckin = GetQuickChekcinValueFromPayload(scanValue);
+                var quickCheckin = GetQuickCheckinValueFromPayload(scanValue);
 
                 if (!string.IsNullOrEmpty(quickCheckin))
                 {
@@ -94,7 +94,7 @@ namespace Plugin.App.Services.SailPlay
             return true;
         }
 
-        private string GetQuickChekcinValueFromPayload(string key)
+        private string GetQuickCheckinValueFromPayload(string key)
         {
             var payloadResponse = System.Threading.Tasks.Task.Run(() =>
             {
