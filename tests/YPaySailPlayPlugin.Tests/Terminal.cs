@@ -51,7 +51,7 @@ public sealed class Terminal : IDisposable
     public ILifetimeScope WithViews(IViewService views)
     {
         ((IDisposable)Resolve<IQuickCheckinService>()).Dispose();
-        ((IDisposable)Resolve<IToppenCheckinService>()).Dispose();
+        Resolve<IToppenCheckinService>().Dispose();
         var scope = PluginContext.Container.BeginLifetimeScope(b =>
         {
             b.RegisterInstance(views).As<IViewService>();

@@ -44,7 +44,7 @@ public abstract class EntryPointWpfV8<TPlugin, TConstants> : IDisposable
         builder.RegisterType<TConstants>().As<IGeneralConstantsService>().SingleInstance();
         builder.RegisterType<DialogService>().As<IDialogService>().SingleInstance();
         builder.RegisterType<ExternalDataService>().As<IExternalDataService>().SingleInstance();
-        builder.Register(c => (ISafeExternalDataService)c.Resolve<IExternalDataService>()).As<ISafeExternalDataService>();
+        builder.Register(c => c.Resolve<IExternalDataService>()).As<ISafeExternalDataService>();
         builder.RegisterType<AssortmentService>().As<IAssortmentService>().SingleInstance();
         builder.RegisterType<InMemoryTerminalService>().As<ITerminalService>().SingleInstance();
 

@@ -88,12 +88,11 @@ namespace Plugin.App.Services.SailPlay
             {
                 if (scanValue.StartsWith("s_p:"))
                 {
-                    scanValue = scanValue.Remove(0, "s_p:".Count());
+                    scanValue = scanValue.Remove(0, "s_p:".Length);
                 }
 
                 _logger.Information("QuickCheckin QR scanned: {@QR}", scanValue);
-                var result = JsonConvert.DeserializeObject<QuickCheckinData>(scanValue);
-                return result;
+                return JsonConvert.DeserializeObject<QuickCheckinData>(scanValue);
             }
             catch (Exception e)
             {

@@ -186,7 +186,7 @@ namespace Plugin.App.Services.SailPlay
                     LogFailedItem(ex, "IOrderProductItem", spItem, failedItems);
                     foreach (var modNum in modifierNums)
                     {
-                        LogFailedItem(ex, $"IOrderModifierItem", sailPlayItems.FirstOrDefault(x => x.Num == modNum), failedItems);
+                        LogFailedItem(ex, "IOrderModifierItem", sailPlayItems.FirstOrDefault(x => x.Num == modNum), failedItems);
                     }
                 }
             }
@@ -203,7 +203,7 @@ namespace Plugin.App.Services.SailPlay
                 }
                 catch (Exception ex)
                 {
-                    LogFailedItem(ex, $"Модификатор IOrderModifierItem для IOrderProductItem", spItem, failedItems);
+                    LogFailedItem(ex, "Модификатор IOrderModifierItem для IOrderProductItem", spItem, failedItems);
                 }
             }
 
@@ -211,14 +211,8 @@ namespace Plugin.App.Services.SailPlay
             {
                 var compoundRootNum = compoundGroup.Key;
                 var components = compoundGroup.ToList();
-                var groupNums = components.Select(component => component.Num.ToString())
-                .Append(compoundRootNum)
-                .ToHashSet();
                 var existingItemIds = operationService.GetOrderById(order.Id).Items.Select(x => x.Id).ToList();
 
-                var children = sailPlayItems.Where(item =>
-                        item.IsModifierPosition && !string.IsNullOrEmpty(item.ParentNum) &&
-                        groupNums.Contains(item.ParentNum)).ToList();
                 try
                 {
                     RetryIfEntityModified(() =>
@@ -270,8 +264,7 @@ namespace Plugin.App.Services.SailPlay
                 }
                 catch (Exception ex)
                 {
-                    SailPlayItem firstItem = components.FirstOrDefault();
-                    LogFailedItem(ex, "IOrderCompoundItem", firstItem, failedItems);
+                    LogFailedItem(ex, "IOrderCompoundItem", components.FirstOrDefault(), failedItems);
                 }
             }
 

@@ -81,9 +81,8 @@ namespace Plugin.App.Services.SailPlay
 
                     Task.Run(async () =>
                     {
-                        var newConf = config;
                         await Task.Delay(TimeSpan.FromSeconds(2));
-                        Save(newConf);
+                        Save(config);
                     });
                 }
             }

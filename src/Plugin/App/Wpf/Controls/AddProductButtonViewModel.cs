@@ -12,9 +12,6 @@ using Resto.Front.Api.Data.Assortment;
 using Resto.Front.Api.Exceptions;
 using Serilog;
 using static Plugin.Sdk.Extensions.OperationServiceExtensions;
-using IOrderCookingItemStub = Resto.Front.Api.Editors.Stubs.IOrderCookingItemStub;
-using IOrderGuestItemStub = Resto.Front.Api.Editors.Stubs.IOrderGuestItemStub;
-using IOrderStub = Resto.Front.Api.Editors.Stubs.IOrderStub;
 using ReactiveCommand = ReactiveUI.ReactiveCommand;
 
 namespace Plugin.App.Wpf.Controls;
@@ -51,7 +48,7 @@ public class AddProductButtonViewModel : ReactiveObject, IDisposable
                         {
                             try
                             {
-                                _logger?.Information($"Начата попытка добавления продукта '" + Product?.Name + "'.");
+                                _logger?.Information("Начата попытка добавления продукта '" + Product?.Name + "'.");
 
                                 if (Product.Order == null)
                                     return;
@@ -82,7 +79,7 @@ public class AddProductButtonViewModel : ReactiveObject, IDisposable
                                 var groupModifiers = Product.OperationService.GetGroupModifiers(productRef);
                                 if (groupModifiers.Any())
                                 {
-                                    _logger?.Information($"Для продукта '" + Product?.Name + "' есть модификаторы.");
+                                    _logger?.Information("Для продукта '" + Product?.Name + "' есть модификаторы.");
                                     Product.ViewService.NavigateToModifyChangeDialog(Product.Screen, Product,
                                         groupModifiers);
                                     return;
@@ -91,16 +88,16 @@ public class AddProductButtonViewModel : ReactiveObject, IDisposable
                                 var editSession = Product.OperationService.CreateEditSession();
                                 var orderRef = Product.OperationService.GetOrderById(Product.Order.Id);
 
-                                var item = editSession.AddOrderProductItem(1, productRef, (IOrderStub) orderRef,
-                                    (IOrderGuestItemStub) guestRef, null);
+                                var item = editSession.AddOrderProductItem(1, productRef, orderRef,
+                                    guestRef, null);
                                 
                                 if (!string.IsNullOrWhiteSpace(Product.Comment))
-                                    editSession.ChangeOrderItemComment(Product.Comment, (IOrderStub) orderRef,
-                                        (IOrderCookingItemStub) item);
+                                    editSession.ChangeOrderItemComment(Product.Comment, orderRef,
+                                        item);
 
                                 Product.OperationService.SubmitChanges(editSession, Product.Credentials);
                                 _logger?.Information(
-                                    $"Блюдо без модификаторов '" + productRef?.Name + "' было добавлено.");
+                                    "Блюдо без модификаторов '" + productRef?.Name + "' было добавлено.");
                                 Product.OperationService.AddNotificationMessage($"Блюдо '{productRef?.Name}' было добавлено.");
                             }
                             catch (EntityNotFoundException ex)
